@@ -18,7 +18,7 @@ namespace WELRINIX
     using Lucene.Net.Search;
     using System.Reflection;
     using System.IO;
-    using System.Data.SqlClient;
+    using Mono.Data.Sqlite;
     using System.Data;
     using SNFramework.Net.SNFramework.Core.ConcreteServices;
     using System.Collections.Generic;
@@ -74,6 +74,7 @@ namespace WELRINIX
                     luncene_time.Enabled = true;
                     luncene_time.Elapsed += new ElapsedEventHandler(luncene_time_Elapsed);
                     luncene_time.Start();
+                    build_lucene_index(Application);
                 }
 
                 SendMailProviderService.StartServiceSendEmail();
@@ -126,16 +127,16 @@ namespace WELRINIX
                     IndexWriter writer;
                     writer = new IndexWriter(ServerMapPath, analyzer, true);
 
-                    SqlConnection conn = new SqlConnection(WELRINIX.Properties.Settings.Default.DBSNLConnectionString);
+                    SqliteConnection conn = new SqliteConnection(WELRINIX.Properties.Settings.Default.DBSNLConnectionString);
                     
                     conn.Open();
                     DataSet myDataSet = new DataSet();
                     String _sql = "";
-                    SqlDataAdapter myCommand;
+                    SqliteDataAdapter myCommand;
 
                     _sql = "";
                     _sql = "SELECT CoordX, CoordY , CoordZ ,NameLocation FROM SystemLocations";
-                    myCommand = new SqlDataAdapter(_sql, conn);
+                    myCommand = new SqliteDataAdapter(_sql, conn);
                     myDataSet = new DataSet();
                     myCommand.Fill(myDataSet, "SystemLocations");
 
@@ -150,7 +151,7 @@ namespace WELRINIX
 
 
                     _sql = "SELECT CoordX, CoordY , CoordZ ,NameLocation FROM UserLocations";
-                    myCommand = new SqlDataAdapter(_sql, conn);
+                    myCommand = new SqliteDataAdapter(_sql, conn);
                     myDataSet = new DataSet();
                     myCommand.Fill(myDataSet, "UserLocations");
 
@@ -164,7 +165,7 @@ namespace WELRINIX
                     }
 
                     _sql = "SELECT CoordX, CoordY , CoordZ ,NameLocation FROM MACAccessPointLocations";
-                    myCommand = new SqlDataAdapter(_sql, conn);
+                    myCommand = new SqliteDataAdapter(_sql, conn);
                     myDataSet = new DataSet();
                     myCommand.Fill(myDataSet, "MACAccessPointLocations");
 

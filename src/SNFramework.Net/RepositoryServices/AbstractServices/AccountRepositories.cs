@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using SNFramework.Net.SNFramework.DomainServices;
+
+namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
+{
+    public interface IMailMessageDataRepository
+    {
+    }
+
+    public interface IAccountRepository
+    {
+        Account GetAccountByEmail(string email);
+        Account GetAccountByUsername(string username);
+        Account GetAccountByID(int? accountID);
+        void SaveAccount(Account account);
+    }
+}

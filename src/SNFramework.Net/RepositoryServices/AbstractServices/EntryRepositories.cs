@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using SNFramework.Net.SNFramework.DomainServices;
+
+namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
+{
+    public interface IPhotoFileNameRepository
+    {
+    }
+
+    public interface IAlbumFileRepository
+    {
+    }
+
+    public interface IFileRepository
+    {
+    }
+
+    public interface ILikeRepository
+    {
+    }
+
+    public interface ICommentRepository
+    {
+    }
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using SNFramework.Net.SNFramework.DomainServices;
+
+namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
+{
+    public interface ILevelOfExperienceTypeRepository
+    {
+    }
+
+    public interface IProfileAttributeRepository
+    {
+    }
+
+    public interface IProfileRepository
+    {
+        Profile GetProfileByAccountUsername(string username);
+        Profile GetProfileByAccountID(int accountID);
+        string getAvatar(int accountID);
+        string getJob(int profileID);
+        string getDiploma(int profileID);
+    }
+
+    public interface IJobRepository
+    {
+        List<Job> getListJob();
+    }
+
+    public interface IDiplomaRepository
+    {
+        List<Diploma> getListDiploma();
+    }
+
+    public interface IAvatarFileNameRepository
+    {
+        void CreateItem();
+        int GetMaxIndex();
+    }
+
+    public interface IPrivacyFlagRepository
+    {
+        PrivacyFlag getPrivacyFlag(string fieldName, int profileID);
+        List<PrivacyFlag> getListPrivacyFlag(int profileID);
+    }
+
+    public interface IVisibilityLevelRepository
+    {
+        string getNameVisibleLevel(int visibilityLevelID);
+    }
+}

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using SNFramework.Net.SNFramework.DomainServices;
+using SNFramework.Net.SNFramework.RepositoryServices.AbstractServices;
+
+namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
+{
+    public class LevelOfExperienceTypeRepository : RepositoryBase, ILevelOfExperienceTypeRepository
+    {
+    }
+
+    public class ProfileAttributeRepository : RepositoryBase, IProfileAttributeRepository
+    {
+    }
+
+    public class ProfileRepository : RepositoryBase, IProfileRepository
+    {
+        public const string ANONYMOUS_AVATAR = "/images/anonymous_avatar.gif";
+
+        public Profile GetProfileByAccountUsername(string username)
+        {
+            return QueryFirst<Profile>("SELECT p.* FROM Profiles p JOIN Accounts a ON a.AccountID = p.AccountID WHERE a.Username = @username", new { username });
+        }
+
+        public Profile GetProfileByAccountID(int accountID)
+        {
+            return QueryFirst<Profile>("SELECT * FROM Profiles WHERE AccountID = @accountID", new { accountID });
+        }
+
+        // The profile's avatar, else the anonymous one.
+        public string getAvatar(int accountID)
+        {
+            Profile profile = GetProfileByAccountID(accountID);
+            return profile == null || profile.Avatar == null ? ANONYMOUS_AVATAR : profile.Avatar;
+        }
+
+        public string getJob(int profileID)
+        {
+            return QueryFirst<string>("SELECT j.JobName FROM Jobs j JOIN Profiles p ON p.JobID = j.JobID WHERE p.ProfileID = @profileID", new { profileID });
+        }
+
+        public string getDiploma(int profileID)
+        {
+            return QueryFirst<string>("SELECT d.DiplomaName FROM Diplomas d JOIN Profiles p ON p.DiplomaID = d.DiplomaID WHERE p.ProfileID = @profileID", new { profileID });
+        }
+    }
+
+    public class JobRepository : RepositoryBase, IJobRepository
+    {
+        public List<Job> getListJob()
+        {
+            return Query<Job>("SELECT * FROM Jobs ORDER BY JobID");
+        }
+    }
+
+    public class DiplomaRepository : RepositoryBase, IDiplomaRepository
+    {
+        public List<Diploma> getListDiploma()
+        {
+            return Query<Diploma>("SELECT * FROM Diplomas ORDER BY DiplomaID");
+        }
+    }
+
+    public class AvatarFileNameRepository : RepositoryBase, IAvatarFileNameRepository
+    {
+        public void CreateItem()
+        {
+            Execute("INSERT INTO AvatarFileNames (CreateDate) VALUES (@now)", new { now = System.DateTime.Now });
+        }
+
+        public int GetMaxIndex()
+        {
+            return QueryFirst<int>("SELECT IFNULL(MAX(AvatarFileNameID), 0) FROM AvatarFileNames");
+        }
+    }
+
+    public class PrivacyFlagRepository : RepositoryBase, IPrivacyFlagRepository
+    {
+        public PrivacyFlag getPrivacyFlag(string fieldName, int profileID)
+        {
+            return QueryFirst<PrivacyFlag>("SELECT f.* FROM PrivacyFlags f JOIN PrivacyFlagTypes t ON t.PrivacyFlagTypeID = f.PrivacyFlagTypeID "
+                + "WHERE t.FieldName = @fieldName AND f.ProfileID = @profileID", new { fieldName, profileID });
+        }
+
+        public List<PrivacyFlag> getListPrivacyFlag(int profileID)
+        {
+            return Query<PrivacyFlag>("SELECT * FROM PrivacyFlags WHERE ProfileID = @profileID", new { profileID });
+        }
+    }
+
+    public class VisibilityLevelRepository : RepositoryBase, IVisibilityLevelRepository
+    {
+        public string getNameVisibleLevel(int visibilityLevelID)
+        {
+            return QueryFirst<string>("SELECT Name FROM VisibilityLevels WHERE VisibilityLevelID = @visibilityLevelID", new { visibilityLevelID });
+        }
+    }
+}

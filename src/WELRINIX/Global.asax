@@ -1,0 +1,1 @@
+<%@ Application Inherits="WELRINIX.MvcApplication" Language="C#" %>
