@@ -9,6 +9,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
 
     public interface IAlbumFileRepository
     {
+        List<AlbumFile> getListByAccounts(IEnumerable<int> accountIDs, MediaParameterTypes type);
     }
 
     public interface IFileRepository

@@ -10,6 +10,12 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
 
     public class AlbumFileRepository : RepositoryBase, IAlbumFileRepository
     {
+        // The entries of these accounts of one kind (Note, Photo, Video, Audio), newest first.
+        public List<AlbumFile> getListByAccounts(IEnumerable<int> accountIDs, MediaParameterTypes type)
+        {
+            return Query<AlbumFile>("SELECT * FROM AlbumFiles WHERE AccountID IN @accountIDs AND MediaType = @type ORDER BY AlbumFileID DESC",
+                new { accountIDs, type = (int)type });
+        }
     }
 
     public class FileRepository : RepositoryBase, IFileRepository

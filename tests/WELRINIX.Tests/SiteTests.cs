@@ -1,0 +1,65 @@
+using System.Security.Principal;
+using System.Web.Mvc;
+using System.Web.Routing;
+using WELRINIX.Controllers;
+using WELRINIX.ExtensionClass;
+using Xunit;
+
+namespace WELRINIX.Tests
+{
+    public class SiteTests : IClassFixture<SiteFixture>
+    {
+        private readonly SiteFixture site;
+
+        public SiteTests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        private ActionExecutingContext Executing(FakeContext context)
+        {
+            HomeController controller = site.Controller<HomeController>();
+            return new ActionExecutingContext(new ControllerContext(context, new RouteData(), controller), new ReflectedControllerDescriptor(typeof(HomeController)).FindAction(controller.ControllerContext, "TrailPage"), new System.Collections.Generic.Dictionary<string, object>());
+        }
+
+        [Fact]
+        public void UserInRoleLetsAdminPassAndRedirectsOthersToError()
+        {
+            ActionExecutingContext admin = Executing(site.Context("a@example.com", "http://127.0.0.1:8083/"));
+            new UserInRoleAttribute("Admin").OnActionExecuting(admin);
+            Assert.Null(admin.Result);
+
+            ActionExecutingContext member = Executing(site.Context("a@example.com", "http://127.0.0.1:8083/"));
+            new UserInRoleAttribute("Member").OnActionExecuting(member);
+            Assert.Equal("Error", ((RedirectResult)member.Result).Url);
+        }
+
+        [Fact]
+        public void RequiresSSLRedirectsRemoteHttpToHttpsOn443Only()
+        {
+            FakeContext remote = site.Context("", "http://myplace.example:8083/Account/Login", false);
+            new RequiresSSL().OnActionExecuting(Executing(remote));
+            Assert.Equal("https://myplace.example/Account/Login", remote.Response.RedirectLocation);
+
+            FakeContext local = site.Context("", "http://127.0.0.1:8083/Account/Login");
+            new RequiresSSL().OnActionExecuting(Executing(local));
+            Assert.Null(local.Response.RedirectLocation);
+        }
+
+        [Fact]
+        public void CustomPrincipalIsInRoleOnlyForAdmin()
+        {
+            CustomPrincipal principal = new CustomPrincipal(new GenericIdentity("a@example.com"));
+            Assert.True(principal.IsInRole("Admin"));
+            Assert.False(principal.IsInRole("Member"));
+        }
+
+        [Fact]
+        public void FrameworkControllersAreBuiltByTheContainer()
+        {
+            Assert.NotNull(site.Controller<HomeController>());
+            Assert.NotNull(site.Controller<EntryController>());
+            Assert.NotNull(site.Controller<PublicController>());
+        }
+    }
+}
