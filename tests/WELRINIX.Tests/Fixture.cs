@@ -25,10 +25,12 @@ namespace WELRINIX.Tests
 
         public SiteFixture()
         {
-            AppDomain.CurrentDomain.SetData("DataDirectory", Root);
             string db = Path.Combine(Root, "welrinix-test.db");
             File.Delete(db);
             connStr = "Data Source=" + db;
+            // Mono reads the test host's own config for this settings class, so the test values are set here.
+            Properties.Settings.Default["DBSNLConnectionString"] = connStr;
+            Properties.Settings.Default["WELRINIX_vn_edu_rendario_fit_projects_GISWebService"] = "http://127.0.0.1:8083/GIS/GISWebService.asmx";
             Execute(File.ReadAllText(Path.Combine(Root, "schema.sql")));
             Configuration.SITENAME = "Myplace";
             Configuration.DOMAIN_NAME = "http://127.0.0.1:8083";

@@ -3,7 +3,7 @@ CREATE TABLE Accounts (AccountID INTEGER PRIMARY KEY AUTOINCREMENT, Username TEX
     FirstName TEXT, LastName TEXT, BirthDate DATETIME, EmailVerified BIT);
 CREATE TABLE Profiles (ProfileID INTEGER PRIMARY KEY AUTOINCREMENT, AccountID INT NOT NULL, Avatar TEXT, MyPlace TEXT, Hobby TEXT,
     IMYH TEXT, IMSKYPE TEXT, IMMSN TEXT, Singature TEXT, StatusMarried BIT, JobID INT, DiplomaID INT,
-    LocationID INT, ServiceLocationTypeID INT, CoordX REAL, CoordY REAL, CoordZ REAL);
+    LocationID INT, ServiceLocationTypeID INT, CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE);
 CREATE TABLE Jobs (JobID INTEGER PRIMARY KEY AUTOINCREMENT, JobName TEXT);
 CREATE TABLE Diplomas (DiplomaID INTEGER PRIMARY KEY AUTOINCREMENT, DiplomaName TEXT);
 CREATE TABLE AvatarFileNames (AvatarFileNameID INTEGER PRIMARY KEY AUTOINCREMENT, CreateDate DATETIME);
@@ -22,19 +22,19 @@ CREATE TABLE MailMessageDatas (MailMessageDataID INTEGER PRIMARY KEY AUTOINCREME
     CreateDate DATETIME, IsSent BIT);
 CREATE TABLE TypeLocations (TypeLocationID INTEGER PRIMARY KEY, NameTypeLocation TEXT);
 CREATE TABLE SystemLocations (LocationID INTEGER PRIMARY KEY AUTOINCREMENT, NameLocation TEXT, TypeLocationID INT,
-    CoordX REAL, CoordY REAL, CoordZ REAL);
+    CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE);
 CREATE TABLE UserLocations (LocationID INTEGER PRIMARY KEY AUTOINCREMENT, AccountID INT, NameLocation TEXT, Descripttion TEXT,
-    TypeLocationID INT, CoordX REAL, CoordY REAL, CoordZ REAL, Hidden BIT, CreateDate DATETIME);
+    TypeLocationID INT, CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE, Hidden BIT, CreateDate DATETIME);
 CREATE TABLE MACAccessPointLocations (LocationID INTEGER PRIMARY KEY AUTOINCREMENT, MACAddress TEXT, NameLocation TEXT,
-    CoordX REAL, CoordY REAL, CoordZ REAL);
+    CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE);
 CREATE TABLE AlbumFiles (AlbumFileID INTEGER PRIMARY KEY AUTOINCREMENT, AccountID INT, MediaType INT, Title TEXT, Content TEXT,
     Thumbnail TEXT, CreateDate DATETIME, View INT DEFAULT 0, LocationID INT, ServiceLocationTypeID INT,
-    CoordX REAL, CoordY REAL, CoordZ REAL, PlaceName TEXT);
+    CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE, PlaceName TEXT);
 CREATE TABLE Files (FileID INTEGER PRIMARY KEY AUTOINCREMENT, AlbumFileID INT, FileName TEXT);
 CREATE TABLE Comments (CommentID INTEGER PRIMARY KEY AUTOINCREMENT, AlbumID INT, AccountCommentID INT, CommentBody TEXT, CreateDate DATETIME);
 CREATE TABLE Likes (LikeID INTEGER PRIMARY KEY AUTOINCREMENT, AlbumID INT, AccountID INT);
 CREATE TABLE StatusUpdates (StatusID INTEGER PRIMARY KEY AUTOINCREMENT, AccountID INT, Content TEXT, Placed TEXT, CreateDate DATETIME,
-    LocationID INT, ServiceLocationTypeID INT, CoordX REAL, CoordY REAL, CoordZ REAL, AttachVideoUrl TEXT, AttachContentUrl TEXT);
+    LocationID INT, ServiceLocationTypeID INT, CoordX DOUBLE, CoordY DOUBLE, CoordZ DOUBLE, AttachVideoUrl TEXT, AttachContentUrl TEXT);
 CREATE TABLE StatusLikes (StatusLikeID INTEGER PRIMARY KEY AUTOINCREMENT, StatusID INT, AccountID INT);
 CREATE TABLE CommentStatusUpdates (CommentID INTEGER PRIMARY KEY AUTOINCREMENT, StatusID INT, AccountCommentID INT, CommentBody TEXT,
     CreateDate DATETIME);

@@ -5,6 +5,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
 {
     public interface IMailMessageDataRepository
     {
+        void SaveMailMessageData(MailMessageData mail);
     }
 
     public interface IAccountRepository

@@ -6,6 +6,10 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
 {
     public class MailMessageDataRepository : RepositoryBase, IMailMessageDataRepository
     {
+        public void SaveMailMessageData(MailMessageData mail)
+        {
+            Execute("INSERT INTO MailMessageDatas (ToAddress, Subject, Body, CreateDate, IsSent) VALUES (@ToAddress, @Subject, @Body, @CreateDate, @IsSent)", mail);
+        }
     }
 
     public class AccountRepository : RepositoryBase, IAccountRepository

@@ -5,6 +5,7 @@ using SNFramework.Net.SNFramework.DomainServices.ExtendObject;
 using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using SNFramework.Net.SNFramework.RepositoryServices.AbstractServices;
 using SNFramework.Net.SNFramework.Services.AbstractServices;
+using StructureMap;
 
 namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 {
@@ -31,11 +32,18 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
         }
     }
 
+    // Queues one mail per recipient; SendMailProviderService sends them.
     public class EmailService : IEmailService
     {
+        private readonly IMailMessageDataRepository mailMessageDataRepository = ObjectFactory.GetInstance<IMailMessageDataRepository>();
+
         public void SendIndividualEmailsPerRecipient(string[] to, string subject, string body)
         {
-            throw new NotImplementedException();
+            foreach (string recipient in to)
+            {
+                mailMessageDataRepository.SaveMailMessageData(new MailMessageData { ToAddress = recipient.Trim(), Subject = subject, Body = body,
+                    CreateDate = DateTime.Now });
+            }
         }
     }
 }

@@ -10,9 +10,37 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 {
     public class LocationService : ILocationService
     {
+        private readonly ISystemLocationRepository systemLocationRepository;
+        private readonly IUserLocationRepository userLocationRepository;
+        private readonly IMACAccessPointLocationRepository macAccessPointLocationRepository;
+
+        public LocationService(ISystemLocationRepository _systemLocationRepository, IUserLocationRepository _userLocationRepository,
+            IMACAccessPointLocationRepository _macAccessPointLocationRepository)
+        {
+            systemLocationRepository = _systemLocationRepository;
+            userLocationRepository = _userLocationRepository;
+            macAccessPointLocationRepository = _macAccessPointLocationRepository;
+        }
+
+        // SYSTEM, USER and MAC take the chosen row of that table, NEW saves a new user location; anything else gives null.
         public RouterServiceLocationObject RouterSaveOptionalLocation(LocationInputModel model)
         {
-            throw new NotImplementedException();
+            switch (model.MethodLocation)
+            {
+                case "SYSTEM":
+                    return systemLocationRepository.getLocation(model.LocationID);
+                case "USER":
+                    return userLocationRepository.getLocation(model.LocationID);
+                case "MAC":
+                    return macAccessPointLocationRepository.getLocation(model.LocationID);
+                case "NEW":
+                    UserLocation location = new UserLocation { AccountID = model.AccountID, NameLocation = model.NameLocation,
+                        Descripttion = model.Descripttion, TypeLocationID = model.TypeLocationID, CoordX = model.CoordX, CoordY = model.CoordY,
+                        CoordZ = model.CoordZ, Hidden = model.Hidden, CreateDate = DateTime.Now };
+                    return userLocationRepository.getLocation(userLocationRepository.SaveUserLocation(location));
+                default:
+                    return null;
+            }
         }
 
         public List<SystemLocation> getListSysLocation(double coordX, double coordY, double coordZ)
