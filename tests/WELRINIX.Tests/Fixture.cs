@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
@@ -93,6 +95,12 @@ namespace WELRINIX.Tests
         {
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             return serializer.Deserialize<Dictionary<string, object>>(serializer.Serialize(((JsonResult)result).Data));
+        }
+
+        // The cells of each row of a jqGrid answer.
+        public static List<string[]> Cells(ActionResult result)
+        {
+            return ((IEnumerable)Json(result)["rows"]).Cast<Dictionary<string, object>>().Select(r => ((IEnumerable)r["cell"]).Cast<string>().ToArray()).ToList();
         }
 
         public static object[] JsonArray(ActionResult result)

@@ -5,6 +5,11 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
 {
     public interface IFriendInvitationRepository
     {
+        void SaveFriendInvitation(FriendInvitation invitation);
+        FriendInvitation GetPendingInvitationByGUID(string guid);
+        List<FriendInvitation> GetPendingInvitationsTo(string email);
+        bool IsPendingInvitationBetween(Account account, Account other);
+        void AcceptInvitation(int invitationID, int accountID);
     }
 
     public interface IGroupMemberRepository
@@ -15,5 +20,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     {
         bool IsFriend(int accountID, int otherAccountID);
         List<int> GetFriendIDs(int accountID);
+        void SaveFriend(int accountID, int friendAccountID);
+        List<Profile> GetPlacedProfilesOfOthers(int accountID);
     }
 }
