@@ -6,6 +6,8 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     public interface IMailMessageDataRepository
     {
         void SaveMailMessageData(MailMessageData mail);
+        List<MailMessageData> getListUnsent();
+        void MarkSent(int mailMessageDataID);
     }
 
     public interface IAccountRepository

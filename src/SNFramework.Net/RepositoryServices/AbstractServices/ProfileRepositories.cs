@@ -18,6 +18,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
         string getAvatar(int accountID);
         string getJob(int profileID);
         string getDiploma(int profileID);
+        int CreateProfile(int accountID);
     }
 
     public interface IJobRepository
@@ -40,6 +41,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     {
         PrivacyFlag getPrivacyFlag(string fieldName, int profileID);
         List<PrivacyFlag> getListPrivacyFlag(int profileID);
+        void CreatePrivacyFlags(int profileID, int visibilityLevelID);
     }
 
     public interface IVisibilityLevelRepository

@@ -10,6 +10,16 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             Execute("INSERT INTO MailMessageDatas (ToAddress, Subject, Body, CreateDate, IsSent) VALUES (@ToAddress, @Subject, @Body, @CreateDate, @IsSent)", mail);
         }
+
+        public List<MailMessageData> getListUnsent()
+        {
+            return Query<MailMessageData>("SELECT * FROM MailMessageDatas WHERE IsSent = 0 ORDER BY MailMessageDataID");
+        }
+
+        public void MarkSent(int mailMessageDataID)
+        {
+            Execute("UPDATE MailMessageDatas SET IsSent = 1 WHERE MailMessageDataID = @mailMessageDataID", new { mailMessageDataID });
+        }
     }
 
     public class AccountRepository : RepositoryBase, IAccountRepository

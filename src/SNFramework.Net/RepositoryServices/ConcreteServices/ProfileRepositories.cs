@@ -42,6 +42,11 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             return QueryFirst<string>("SELECT d.DiplomaName FROM Diplomas d JOIN Profiles p ON p.DiplomaID = d.DiplomaID WHERE p.ProfileID = @profileID", new { profileID });
         }
+
+        public int CreateProfile(int accountID)
+        {
+            return Insert("INSERT INTO Profiles (AccountID, StatusMarried) VALUES (@accountID, 0)", new { accountID });
+        }
     }
 
     public class JobRepository : RepositoryBase, IJobRepository
@@ -84,6 +89,13 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         public List<PrivacyFlag> getListPrivacyFlag(int profileID)
         {
             return Query<PrivacyFlag>("SELECT * FROM PrivacyFlags WHERE ProfileID = @profileID", new { profileID });
+        }
+
+        // One flag per flag type, all at the given visibility level.
+        public void CreatePrivacyFlags(int profileID, int visibilityLevelID)
+        {
+            Execute("INSERT INTO PrivacyFlags (ProfileID, PrivacyFlagTypeID, VisibilityLevelID) SELECT @profileID, PrivacyFlagTypeID, @visibilityLevelID "
+                + "FROM PrivacyFlagTypes", new { profileID, visibilityLevelID });
         }
     }
 
