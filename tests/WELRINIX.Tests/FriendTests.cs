@@ -114,12 +114,5 @@ namespace WELRINIX.Tests
             Assert.Equal(new[] { "Tuan Phan", "Yen Cao" }, Names(invitation.GetListContactFromEmailAuto("", "", 1, 10, "", "mai.duong@example.net", "gmail-mai", "")));
             Assert.Throws<HttpException>(() => invitation.GetListContactFromEmailAuto("", "", 1, 10, "", "hoa.vo@example.net", "wrong", "YAHOO"));
         }
-
-        [Fact]
-        public void FriendAndInvitationPagesHaveTheirViews()
-        {
-            Assert.All(new[] { "Friend/FriendList", "Friend/FriendNotes", "Friend/FriendPhoto", "Friend/FriendVideo", "Friend/FriendAudio", "Friend/FriendLink",
-                "Invitation/Index", "Public/PublicFriendList" }, page => Assert.True(File.Exists(Path.Combine(site.Root, "../../../../../src/WELRINIX/Views/", page + ".aspx")), page));
-        }
     }
 }

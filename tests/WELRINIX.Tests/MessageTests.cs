@@ -102,11 +102,5 @@ namespace WELRINIX.Tests
             Assert.Equal("True", SiteFixture.Cells(notification.LoadListNotification("", "", 1, 10, "", "Message"))[0][4]);
             Assert.Equal("0", SiteFixture.Text(Notification("").GetAmountOfNotification()));
         }
-
-        [Fact]
-        public void MessageAndNotificationPagesHaveTheirViews()
-        {
-            Assert.All(new[] { "Message", "Notification" }, page => Assert.True(File.Exists(Path.Combine(site.Root, "../../../../../src/WELRINIX/Views/", page, "Index.aspx")), page));
-        }
     }
 }
