@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Net;
 using SNFramework.Net.SNFramework.Core.AbstractServices;
 
 namespace SNFramework.Net.SNFramework.Core.ConcreteServices
@@ -52,9 +55,13 @@ namespace SNFramework.Net.SNFramework.Core.ConcreteServices
 
     public class NetworkControl : INetworkControl
     {
+        // The default gateway's hardware address: its IP from /proc/net/route (hex, little-endian), its MAC from /proc/net/arp.
         public string GetMACCurrentAccessPoint()
         {
-            throw new NotImplementedException();
+            string gateway = File.ReadAllLines("/proc/net/route").Skip(1).Select(l => l.Split('\t'))
+                .Where(f => f.Length > 2 && f[1] == "00000000").Select(f => new IPAddress(Convert.ToInt64(f[2], 16)).ToString()).FirstOrDefault();
+            return File.ReadAllLines("/proc/net/arp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .Where(f => f.Length > 3 && f[0] == gateway).Select(f => f[3]).FirstOrDefault();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SNFramework.Net.SNFramework.DomainServices;
+using SNFramework.Net.SNFramework.DomainServices.InputModels;
 
 namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
 {
@@ -15,6 +16,8 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     {
         Profile GetProfileByAccountUsername(string username);
         Profile GetProfileByAccountID(int accountID);
+        void SaveProfile(Profile profile);
+        List<MarkerInputModel> getListMemberMarker(IEnumerable<int> accountIDs);
         string getAvatar(int accountID);
         string getJob(int profileID);
         string getDiploma(int profileID);
@@ -39,6 +42,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     public interface IPrivacyFlagRepository
     {
         PrivacyFlag getPrivacyFlag(string fieldName, int profileID);
+        void UpdatePrivacyFlag(int profileID, string fieldName, int visibilityLevelID);
         List<PrivacyFlag> getListPrivacyFlag(int profileID);
     }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SNFramework.Net.SNFramework.DomainServices;
 using SNFramework.Net.SNFramework.DomainServices.ExtendObject;
+using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using SNFramework.Net.SNFramework.RepositoryServices.AbstractServices;
 
 namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
@@ -11,6 +12,11 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, 1 AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, NameLocation AS PlaceName "
                 + "FROM SystemLocations WHERE LocationID = @locationID", new { locationID });
+        }
+
+        public List<SystemLocation> getListSysLocation()
+        {
+            return Query<SystemLocation>("SELECT * FROM SystemLocations");
         }
     }
 
@@ -27,10 +33,20 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
             return Insert("INSERT INTO UserLocations (AccountID, NameLocation, Descripttion, TypeLocationID, CoordX, CoordY, CoordZ, Hidden, CreateDate) "
                 + "VALUES (@AccountID, @NameLocation, @Descripttion, @TypeLocationID, @CoordX, @CoordY, @CoordZ, @Hidden, @CreateDate)", location);
         }
+
+        // The account's own locations that are not hidden.
+        public List<UserLocation> getListUserLocation(int accountID)
+        {
+            return Query<UserLocation>("SELECT * FROM UserLocations WHERE AccountID = @accountID AND NOT IFNULL(Hidden, 0)", new { accountID });
+        }
     }
 
     public class TypeLocationRepository : RepositoryBase, ITypeLocationRepository
     {
+        public List<TypeLocation> getListTypeLocation()
+        {
+            return Query<TypeLocation>("SELECT * FROM TypeLocations ORDER BY TypeLocationID");
+        }
     }
 
     public class MACAccessPointLocationRepository : RepositoryBase, IMACAccessPointLocationRepository
@@ -39,6 +55,11 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, 3 AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, NameLocation AS PlaceName "
                 + "FROM MACAccessPointLocations WHERE LocationID = @locationID", new { locationID });
+        }
+
+        public MACAccessPointLocationInputModel getLocationByMAC(string macAddress)
+        {
+            return QueryFirst<MACAccessPointLocationInputModel>("SELECT * FROM MACAccessPointLocations WHERE MACAddress = @macAddress", new { macAddress });
         }
     }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SNFramework.Net.SNFramework.DomainServices;
+using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using SNFramework.Net.SNFramework.RepositoryServices.AbstractServices;
 
 namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
@@ -24,6 +25,21 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         public Profile GetProfileByAccountID(int accountID)
         {
             return QueryFirst<Profile>("SELECT * FROM Profiles WHERE AccountID = @accountID", new { accountID });
+        }
+
+        public void SaveProfile(Profile profile)
+        {
+            Execute("UPDATE Profiles SET Avatar = @Avatar, MyPlace = @MyPlace, Hobby = @Hobby, IMYH = @IMYH, IMSKYPE = @IMSKYPE, IMMSN = @IMMSN, "
+                + "Singature = @Singature, StatusMarried = @StatusMarried, JobID = @JobID, DiplomaID = @DiplomaID, LocationID = @LocationID, "
+                + "ServiceLocationTypeID = @ServiceLocationTypeID, CoordX = @CoordX, CoordY = @CoordY, CoordZ = @CoordZ WHERE ProfileID = @ProfileID", profile);
+        }
+
+        // These members as map markers at their profile positions.
+        public List<MarkerInputModel> getListMemberMarker(IEnumerable<int> accountIDs)
+        {
+            return Query<MarkerInputModel>("SELECT p.AccountID AS ID, 'MemberLocation' AS Type, a.LastName || ' ' || a.FirstName AS Title, p.CoordX, p.CoordY, "
+                + "IFNULL(p.CoordZ, 0) AS CoordZ, IFNULL(p.Avatar, @avatar) AS urlShowOnGrid, p.AccountID FROM Profiles p JOIN Accounts a ON a.AccountID = p.AccountID "
+                + "WHERE p.AccountID IN @accountIDs AND p.CoordX IS NOT NULL AND p.CoordY IS NOT NULL", new { accountIDs, avatar = ANONYMOUS_AVATAR });
         }
 
         // The profile's avatar, else the anonymous one.
@@ -79,6 +95,12 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             return QueryFirst<PrivacyFlag>("SELECT f.* FROM PrivacyFlags f JOIN PrivacyFlagTypes t ON t.PrivacyFlagTypeID = f.PrivacyFlagTypeID "
                 + "WHERE t.FieldName = @fieldName AND f.ProfileID = @profileID", new { fieldName, profileID });
+        }
+
+        public void UpdatePrivacyFlag(int profileID, string fieldName, int visibilityLevelID)
+        {
+            Execute("UPDATE PrivacyFlags SET VisibilityLevelID = @visibilityLevelID WHERE ProfileID = @profileID "
+                + "AND PrivacyFlagTypeID = (SELECT PrivacyFlagTypeID FROM PrivacyFlagTypes WHERE FieldName = @fieldName)", new { profileID, fieldName, visibilityLevelID });
         }
 
         public List<PrivacyFlag> getListPrivacyFlag(int profileID)

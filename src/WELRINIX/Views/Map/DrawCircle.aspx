@@ -1,0 +1,8 @@
+<%@ Page Language="C#" Inherits="System.Web.Mvc.ViewPage" %>
+<!DOCTYPE html>
+<html>
+<head><title>myPlace - Map</title></head>
+<body>
+    <h1>Draw a circle</h1>
+</body>
+</html>
