@@ -21,6 +21,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
         string getAvatar(int accountID);
         string getJob(int profileID);
         string getDiploma(int profileID);
+        int CreateProfile(int accountID);
     }
 
     public interface IJobRepository
@@ -44,6 +45,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
         PrivacyFlag getPrivacyFlag(string fieldName, int profileID);
         void UpdatePrivacyFlag(int profileID, string fieldName, int visibilityLevelID);
         List<PrivacyFlag> getListPrivacyFlag(int profileID);
+        void CreatePrivacyFlags(int profileID, int visibilityLevelID);
     }
 
     public interface IVisibilityLevelRepository
