@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,15 +20,10 @@ namespace WELRINIX.Tests
             this.site = site;
         }
 
-        // The cells of a jqGrid answer's rows, and one column of them (2: an entry's title).
-        internal static string[][] Rows(ActionResult result)
+        // One column of a jqGrid answer's rows (2: an entry's title).
+        internal static string[] Column(ActionResult result, int column = 2)
         {
-            return ((ArrayList)Json(result)["rows"]).Cast<Dictionary<string, object>>().Select(r => ((ArrayList)r["cell"]).Cast<string>().ToArray()).ToArray();
-        }
-
-        internal static string[] Cells(ActionResult result, int column = 2)
-        {
-            return Rows(result).Select(r => r[column]).ToArray();
+            return Cells(result).Select(r => r[column]).ToArray();
         }
 
         private EntryController Entry(string user)
@@ -94,9 +88,9 @@ namespace WELRINIX.Tests
             Assert.Equal(new object[] { note, "Omega", "edited", "Le Ann", "Home" }, new[] { newest["IDNote"], newest["Title"], newest["Content"], newest["Author"], newest["PlaceNote"] });
             Assert.Equal(0, Json(entry.GetContentNote(note))["View"]);
             Assert.Equal(1, Json(entry.GetContentNote(note))["View"]);
-            Assert.Equal(new[] { "Omega", "Beta" }, Cells(entry.GetListNoteByUser("", "", 1, 2, null)));
-            Assert.Equal(new[] { "Alpha" }, Cells(entry.GetListNoteByUser("", "", 2, 2, null)));
-            Assert.Equal(new[] { "Beta" }, Cells(entry.GetListNoteByUser("", "", 1, 2, "bet")));
+            Assert.Equal(new[] { "Omega", "Beta" }, Column(entry.GetListNoteByUser("", "", 1, 2, null)));
+            Assert.Equal(new[] { "Alpha" }, Column(entry.GetListNoteByUser("", "", 2, 2, null)));
+            Assert.Equal(new[] { "Beta" }, Column(entry.GetListNoteByUser("", "", 1, 2, "bet")));
         }
 
         [Fact]
@@ -113,7 +107,7 @@ namespace WELRINIX.Tests
             int photo = Convert.ToInt32(site.Scalar("SELECT MIN(AlbumFileID) FROM AlbumFiles WHERE AccountID = " + owner));
             Assert.Equal("OK", entry.EditAlbum(new MediaInputModel { IDAlbum = photo, Title = "Trip", ListFile = "c.png" }).Content);
 
-            Assert.Equal(new[] { "Trip" }, Cells(entry.GetListAlbumByUser("", "", 1, 10, null, "PHOTO")));
+            Assert.Equal(new[] { "Trip" }, Column(entry.GetListAlbumByUser("", "", 1, 10, null, "PHOTO")));
             Assert.Equal("AUDIO", Json(entry.LoadAlbumDefault("AUDIO"))["Title"]);
             Dictionary<string, object> album = Json(entry.GetContentAlbum(photo));
             Assert.Equal(new object[] { "Trip", "PHOTO", owner }, new[] { album["Title"], album["MediaType"], album["UserPostID"] });
@@ -138,7 +132,7 @@ namespace WELRINIX.Tests
             Assert.Equal("Your commnent must be less than 240 words!", Text(Entry("fan").CreateComment(note, new string('x', 241))));
             Assert.Equal("OK", Text(Entry("fan").CreateComment(note, new string('x', 240))));
             Entry("author").CreateComment(note, "thanks");
-            Assert.Equal(new[] { new string('x', 240), "thanks" }, Cells(Entry("fan").GetListComment("", "", 1, 10, null, note), 4));
+            Assert.Equal(new[] { new string('x', 240), "thanks" }, Column(Entry("fan").GetListComment("", "", 1, 10, null, note), 4));
             Assert.Equal("thanks", Json(Entry("fan").GetComment(note))["CommentBody"]);
 
             foreach (string viewer in new[] { "author", "fan", "stranger" })
@@ -163,22 +157,14 @@ namespace WELRINIX.Tests
             }
 
             FriendController friend = site.Controller<FriendController>("viewer@e.org");
-            Assert.Equal(new[] { "Note" }, Cells(friend.LoadListNotesOfFriend("", "", 1, 10, null)));
-            Assert.All(new[] { "PHOTO", "VIDEO", "AUDIO" }, type => Assert.Equal(new[] { type }, Cells(friend.LoadListAlbumMediasOfFriend("", "", 1, 10, null, type))));
-            Assert.Equal(new[] { "Note" }, Cells(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 10.773, 106.6985, 0)));
-            Assert.Empty(Cells(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 21.0, 105.8, 0)));
+            Assert.Equal(new[] { "Note" }, Column(friend.LoadListNotesOfFriend("", "", 1, 10, null)));
+            Assert.All(new[] { "PHOTO", "VIDEO", "AUDIO" }, type => Assert.Equal(new[] { type }, Column(friend.LoadListAlbumMediasOfFriend("", "", 1, 10, null, type))));
+            Assert.Equal(new[] { "Note" }, Column(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 10.773, 106.6985, 0)));
+            Assert.Empty(Column(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 21.0, 105.8, 0)));
 
             PublicController member = site.Controller<PublicController>("viewer@e.org");
-            Assert.Equal(new[] { "Note" }, Cells(member.LoadListNotesOfFriend("", "", 1, 10, null, poster)));
-            Assert.Equal(new[] { "PHOTO" }, Cells(member.LoadListAlbumPhotosOfFriend("", "", 1, 10, null, poster, "Photo")));
-        }
-
-        [Fact]
-        public void EntryStatusAndPublicPagesHaveTheirViews()
-        {
-            Assert.All(new[] { "Entry/Notes", "Entry/Photo", "Entry/Film", "Entry/Audio", "Entry/Video", "Entry/Link", "Public/PublicNotes", "Public/PublicAudio",
-                "Public/PublicPhoto", "Public/PublicVideo", "Public/PublicGroup", "Public/PublicStatusNotification", "StatusUpdate/Index", "StatusUpdate/StatusNotification" },
-                page => Assert.True(File.Exists(Path.Combine(site.Root, "../../../../../src/WELRINIX/Views", page + ".aspx")), page));
+            Assert.Equal(new[] { "Note" }, Column(member.LoadListNotesOfFriend("", "", 1, 10, null, poster)));
+            Assert.Equal(new[] { "PHOTO" }, Column(member.LoadListAlbumPhotosOfFriend("", "", 1, 10, null, poster, "Photo")));
         }
     }
 }

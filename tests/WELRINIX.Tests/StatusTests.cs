@@ -61,14 +61,14 @@ namespace WELRINIX.Tests
             // Cells: id, poster, avatar, text, place, likers, (date), IsOwner, IsAlreadyLike.
             StatusUpdateController status = Status("panel");
             Assert.Equal(new[] { theirs + "", friend + "", "/UploadFiles/Avatar/a1.jpg", "far", "There", "", "False", "False" },
-                Rows(status.GetListStatus("", "", 1, 1, null))[0].Take(9).Where((c, i) => i != 6));
+                Cells(status.GetListStatus("", "", 1, 1, null))[0].Take(9).Where((c, i) => i != 6));
             Assert.Equal(new[] { mine + "", me + "", "/images/anonymous_avatar.gif", "mine", "There", "Vo Chi", "True", "False" },
-                Rows(status.GetListStatus("", "", 2, 1, null))[0].Take(9).Where((c, i) => i != 6));
+                Cells(status.GetListStatus("", "", 2, 1, null))[0].Take(9).Where((c, i) => i != 6));
             Assert.Equal(2, Json(status.GetListStatus("", "", 1, 1, null))["records"]);
-            Assert.Equal(new[] { "mine" }, Cells(status.GetListStatusAtPosition("", "", 1, 10, null, 10.7725, 105.8, 0), 3));
+            Assert.Equal(new[] { "mine" }, Column(status.GetListStatusAtPosition("", "", 1, 10, null, 10.7725, 105.8, 0), 3));
 
             ActionResult panel = site.Controller<PublicController>("friend@s.org").PublicStatusNotification("", "", 1, 10, null, me);
-            Assert.Equal(new[] { "far True False", "mine False True" }, Rows(panel).Select(r => r[3] + " " + r[7] + " " + r[8]));
+            Assert.Equal(new[] { "far True False", "mine False True" }, Cells(panel).Select(r => r[3] + " " + r[7] + " " + r[8]));
         }
 
         [Fact]
@@ -80,9 +80,9 @@ namespace WELRINIX.Tests
             Assert.Equal("1", Text(Status("liker").AddCommentOnStatus(new CommentStatusInputModel { StatusID = status, CommentBody = "first" })));
             Status("owner").AddCommentOnStatus(new CommentStatusInputModel { StatusID = status, CommentBody = "second" });
             JsonResult comments = (JsonResult)Status("liker").GetListCommentOnStatus("", "", 1, 10, "false", "", status);
-            Assert.Equal(new[] { "second False", "first True" }, Rows(comments).Select(r => r[3] + " " + r[5]));
-            Assert.Equal("1", Text(Status("liker").DeleteComment(int.Parse(Cells(comments, 0)[1]))));
-            Assert.Equal(new[] { "second" }, Cells(Status("liker").GetListCommentOnStatus("", "", 1, 10, "false", "", status), 3));
+            Assert.Equal(new[] { "second False", "first True" }, Cells(comments).Select(r => r[3] + " " + r[5]));
+            Assert.Equal("1", Text(Status("liker").DeleteComment(int.Parse(Cells(comments)[1][0]))));
+            Assert.Equal(new[] { "second" }, Column(Status("liker").GetListCommentOnStatus("", "", 1, 10, "false", "", status), 3));
 
             Status("liker").LikeOnStatus(status);
             Status("liker").LikeOnStatus(status);
