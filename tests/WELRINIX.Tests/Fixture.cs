@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Security.Principal;
 using System.Web;
@@ -24,9 +25,13 @@ namespace WELRINIX.Tests
     {
         public readonly string Root = AppDomain.CurrentDomain.BaseDirectory;
         private readonly string connStr;
+        // Mono's System.Web swaps in its own configuration system once a web service proxy is built: each class starts from the test host's.
+        private static readonly FieldInfo configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+        private static readonly object testHostConfig = configSystem.GetValue(null);
 
         public SiteFixture()
         {
+            configSystem.SetValue(null, testHostConfig);
             string db = Path.Combine(Root, "welrinix-test.db");
             File.Delete(db);
             connStr = "Data Source=" + db;
