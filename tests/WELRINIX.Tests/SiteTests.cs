@@ -1,3 +1,4 @@
+using System.Net;
 using System.Security.Principal;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -52,6 +53,26 @@ namespace WELRINIX.Tests
             CustomPrincipal principal = new CustomPrincipal(new GenericIdentity("a@example.com"));
             Assert.True(principal.IsInRole("Admin"));
             Assert.False(principal.IsInRole("Member"));
+        }
+
+        // The views compile at run time: every page that needs no member is opened on the started site.
+        [Fact]
+        public void PagesOpenOnTheStartedSite()
+        {
+            string pages = "Home/TrailPage Home/Index Home/CloseWeb Group/Index Account/Login Account/Register Account/ForgetPassword Message/Index "
+                + "Notification/Index Invitation/Index Search/SearchResult StatusUpdate/Index StatusUpdate/StatusNotification Public/PublicProfile?idMember=1 "
+                + "Map/PreviewPrint?url=u&zoom=1&pathlength=2 Map/DrawPolygon Map/DrawCircle Map/MapTooltip Map/PositionSelector Map/DrawPath Map/TakePhoto "
+                + "Map/MarkerControl Map/NotesMarkerControl Map/PhotoMarkerControl Map/VideoMarkerControl Map/AudioMarkerControl Map/MemberMarkerControl "
+                + "Map/QuickAddEntryPanel Map/Settings Friend/FriendList Friend/FriendNotes Friend/FriendPhoto Friend/FriendVideo Friend/FriendAudio "
+                + "Friend/FriendLink Entry/Notes Entry/Photo Entry/Film Entry/Audio Entry/Video Entry/Link Public/PublicFriendList Public/PublicNotes "
+                + "Public/PublicAudio Public/PublicPhoto Public/PublicVideo Public/PublicGroup Public/PublicStatusNotification";
+            using (WebClient client = new WebClient())
+            {
+                foreach (string page in pages.Split(' '))
+                {
+                    Assert.Contains("<", client.DownloadString("http://127.0.0.1:8083/" + page));
+                }
+            }
         }
 
         [Fact]

@@ -243,8 +243,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 
         protected string FullName(int accountID)
         {
-            Account account = accountRepository.GetAccountByID(accountID);
-            return account.LastName + " " + account.FirstName;
+            return FriendService.FullName(accountRepository.GetAccountByID(accountID));
         }
 
         // Another member's like or comment is told to the item's owner.

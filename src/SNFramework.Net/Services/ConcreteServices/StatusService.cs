@@ -93,7 +93,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
         {
             List<Account> likers = statusLikeRepository.getListLiker(status.StatusID);
             return new StatusInputModel { StatusID = status.StatusID, AccountID = status.AccountID, urlAvatar = profileRepository.getAvatar(status.AccountID),
-                SummaryContentStatus = status.Content, Placed = status.Placed, listMemberLike = string.Join(", ", likers.Select(a => a.LastName + " " + a.FirstName)),
+                SummaryContentStatus = status.Content, Placed = status.Placed, listMemberLike = string.Join(", ", likers.Select(FriendService.FullName)),
                 CreateDate = status.CreateDate.ToString(Configuration.DATE_FORMAT), IsOwner = status.AccountID == viewerID,
                 IsAlreadyLike = likers.Any(a => a.AccountID == viewerID), AttachVideoUrl = status.AttachVideoUrl, AttachContentUrl = status.AttachContentUrl,
                 CoordX = status.CoordX ?? 0, CoordY = status.CoordY ?? 0, CoordZ = status.CoordZ ?? 0 };
