@@ -44,7 +44,15 @@ namespace SNFramework.Net.SNFramework.ScheduleServices
                     PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ?? "") };
                 foreach (MailMessageData mail in repository.getListUnsent())
                 {
-                    client.Send(new MailMessage(smtp.From, mail.ToAddress, mail.Subject, mail.Body));
+                    try
+                    {
+                        client.Send(new MailMessage(smtp.From, mail.ToAddress, mail.Subject, mail.Body));
+                    }
+                    catch (FormatException ex)
+                    {
+                        // A malformed address can never be sent and would hold back the whole queue: that mail is dropped.
+                        log.Error("dropping mail " + mail.MailMessageDataID + ": " + ex.Message);
+                    }
                     repository.MarkSent(mail.MailMessageDataID);
                 }
             }
