@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -37,13 +36,11 @@ namespace WELRINIX.Tests
         // (which then reads only machine.config), so the test host's one is put back.
         private AccountController Live()
         {
-            FieldInfo configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object clientConfig = configSystem.GetValue(null);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             HttpContext.Current = null;
             FormsAuthentication.Initialize();
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1:8083/", ""), new HttpResponse(new StringWriter()));
-            configSystem.SetValue(null, clientConfig);
+            SiteFixture.UseTestHostConfig();
             AccountController controller = site.Controller<AccountController>();
             controller.ControllerContext = new ControllerContext(new HttpContextWrapper(HttpContext.Current), new RouteData(), controller);
             return controller;

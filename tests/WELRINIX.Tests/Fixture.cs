@@ -31,7 +31,7 @@ namespace WELRINIX.Tests
 
         public SiteFixture()
         {
-            configSystem.SetValue(null, testHostConfig);
+            UseTestHostConfig();
             string db = Path.Combine(Root, "welrinix-test.db");
             File.Delete(db);
             connStr = "Data Source=" + db;
@@ -43,6 +43,11 @@ namespace WELRINIX.Tests
             Configuration.DOMAIN_NAME = "http://127.0.0.1:8083";
             Configuration.KEYENCRYPT = "test-key";
             new StructureMapControllerFactory();
+        }
+
+        public static void UseTestHostConfig()
+        {
+            configSystem.SetValue(null, testHostConfig);
         }
 
         public T Controller<T>(string username = "") where T : Controller
