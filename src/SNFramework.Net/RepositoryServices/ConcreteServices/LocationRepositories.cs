@@ -10,8 +10,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
     {
         public RouterServiceLocationObject getLocation(int locationID)
         {
-            return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, 1 AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, NameLocation AS PlaceName "
-                + "FROM SystemLocations WHERE LocationID = @locationID", new { locationID });
+            return GetRouterLocation("SystemLocations", 1, locationID);
         }
 
         public List<SystemLocation> getListSysLocation()
@@ -24,8 +23,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
     {
         public RouterServiceLocationObject getLocation(int locationID)
         {
-            return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, 2 AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, NameLocation AS PlaceName "
-                + "FROM UserLocations WHERE LocationID = @locationID", new { locationID });
+            return GetRouterLocation("UserLocations", 2, locationID);
         }
 
         public int SaveUserLocation(UserLocation location)
@@ -53,8 +51,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
     {
         public RouterServiceLocationObject getLocation(int locationID)
         {
-            return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, 3 AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, NameLocation AS PlaceName "
-                + "FROM MACAccessPointLocations WHERE LocationID = @locationID", new { locationID });
+            return GetRouterLocation("MACAccessPointLocations", 3, locationID);
         }
 
         public MACAccessPointLocationInputModel getLocationByMAC(string macAddress)

@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using Dapper;
 using SNFramework.Net.SNFramework.DataContextServices.AbstractServices;
+using SNFramework.Net.SNFramework.DomainServices.ExtendObject;
 using StructureMap;
 
 namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
@@ -31,6 +32,13 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
             {
                 return db.Execute(sql, param);
             }
+        }
+
+        // A row of one of the location tables as the router hands it on; serviceLocationTypeID names the table.
+        protected RouterServiceLocationObject GetRouterLocation(string table, int serviceLocationTypeID, int locationID)
+        {
+            return QueryFirst<RouterServiceLocationObject>("SELECT LocationID, @serviceLocationTypeID AS ServiceLocationTypeID, CoordX, CoordY, CoordZ, "
+                + "NameLocation AS PlaceName FROM " + table + " WHERE LocationID = @locationID", new { serviceLocationTypeID, locationID });
         }
 
         // Runs an INSERT and returns the new row's id.
