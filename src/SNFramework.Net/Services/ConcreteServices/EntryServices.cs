@@ -24,13 +24,19 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
             profileRepository = _profileRepository;
         }
 
-        // Grid rows of these accounts' entries of one kind, newest first; the picture is the thumbnail, else the author's avatar.
+        // An entry's picture: its thumbnail, else the author's avatar.
+        internal static string Picture(AlbumFile entry, IProfileRepository profileRepository)
+        {
+            return string.IsNullOrEmpty(entry.Thumbnail) ? profileRepository.getAvatar(entry.AccountID) : entry.Thumbnail;
+        }
+
+        // Grid rows of these accounts' entries of one kind, newest first.
         protected List<AlbumFileInputModel> GetList(IEnumerable<int> accountIDs, MediaParameterTypes type, Func<AlbumFile, bool> filter = null)
         {
             return albumFileRepository.getListByAccounts(accountIDs, type).Where(filter ?? (f => true)).Select(f => new AlbumFileInputModel
             {
                 AlbumFileID = f.AlbumFileID,
-                urlShowOnGrid = string.IsNullOrEmpty(f.Thumbnail) ? profileRepository.getAvatar(f.AccountID) : f.Thumbnail,
+                urlShowOnGrid = Picture(f, profileRepository),
                 Title = f.Title,
                 CreateDate = f.CreateDate.ToString(Configuration.DATE_FORMAT)
             }).ToList();

@@ -101,7 +101,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
                 {
                     markers.AddRange(albumFileRepository.getListByAccounts(authorIDs, (MediaParameterTypes)(i + 1)).Where(e => e.CoordX.HasValue && e.CoordY.HasValue)
                         .Select(e => new MarkerInputModel { ID = e.AlbumFileID, Type = kind, Title = e.Title, CoordX = e.CoordX.Value, CoordY = e.CoordY.Value,
-                            CoordZ = e.CoordZ ?? 0, urlShowOnGrid = String.IsNullOrEmpty(e.Thumbnail) ? profileRepository.getAvatar(e.AccountID) : e.Thumbnail, AccountID = e.AccountID }));
+                            CoordZ = e.CoordZ ?? 0, urlShowOnGrid = EntryServiceBase.Picture(e, profileRepository), AccountID = e.AccountID }));
                 }
             }
             if (all || filter == MEMBER_FILTER)
