@@ -21,6 +21,5 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
         bool IsFriend(int accountID, int otherAccountID);
         List<int> GetFriendIDs(int accountID);
         void SaveFriend(int accountID, int friendAccountID);
-        List<Profile> GetPlacedProfilesOfOthers(int accountID);
     }
 }

@@ -22,6 +22,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
         string getJob(int profileID);
         string getDiploma(int profileID);
         int CreateProfile(int accountID);
+        List<Profile> GetPlacedProfilesOfOthers(int accountID);
     }
 
     public interface IJobRepository

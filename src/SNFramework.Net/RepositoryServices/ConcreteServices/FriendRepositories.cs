@@ -59,10 +59,5 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
             Execute("INSERT INTO Friends (AccountID, MyFriendsAccountID, CreateDate) VALUES (@accountID, @friendAccountID, @now)",
                 new { accountID, friendAccountID, now = DateTime.Now });
         }
-
-        public List<Profile> GetPlacedProfilesOfOthers(int accountID)
-        {
-            return Query<Profile>("SELECT * FROM Profiles WHERE AccountID <> @accountID AND CoordX IS NOT NULL AND CoordY IS NOT NULL", new { accountID });
-        }
     }
 }

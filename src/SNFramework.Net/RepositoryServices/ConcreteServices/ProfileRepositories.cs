@@ -63,6 +63,11 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
         {
             return Insert("INSERT INTO Profiles (AccountID, StatusMarried) VALUES (@accountID, 0)", new { accountID });
         }
+
+        public List<Profile> GetPlacedProfilesOfOthers(int accountID)
+        {
+            return Query<Profile>("SELECT * FROM Profiles WHERE AccountID <> @accountID AND CoordX IS NOT NULL AND CoordY IS NOT NULL", new { accountID });
+        }
     }
 
     public class JobRepository : RepositoryBase, IJobRepository

@@ -59,7 +59,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 
         public List<MemberInputModel> GetListMemberAtPosition(double coordX, double coordY, double coordZ, Account account)
         {
-            return friendRepository.GetPlacedProfilesOfOthers(account.AccountID)
+            return profileRepository.GetPlacedProfilesOfOthers(account.AccountID)
                 .Where(p => algorithmGroupingPosition.IsNear(coordX, coordY, p.CoordX.Value, p.CoordY.Value))
                 .Select(p => accountRepository.GetAccountByID(p.AccountID))
                 .Select(m => new MemberInputModel { AccountID = m.AccountID, urlShowOnGrid = profileRepository.getAvatar(m.AccountID), FullName = FullName(m),
