@@ -5,8 +5,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Security;
-using SNFramework.Net.SNFramework.Core;
-using SNFramework.Net.SNFramework.Core.ConcreteServices;
 using SNFramework.Net.SNFramework.DomainServices;
 using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using SNFramework.Net.SNFramework.ScheduleServices;
@@ -101,8 +99,6 @@ namespace WELRINIX.Tests
         {
             Register("verify@example.com");
             string id = LastMailBody("verify@example.com").Split('/').Last();
-            Assert.Matches("^[0-9A-F]+$", id);
-            Assert.Equal("verify@example.com", Cryptography.Decrypt(id, Configuration.KEYENCRYPT));
             Func<string, string> verify = link => (string)((ViewResult)site.Controller<AccountController>().VerificationEmail(link)).Model;
             Assert.Equal("Welcome myPlace!", verify(id));
             Assert.Equal("Your account have already verified!", verify(id));

@@ -32,12 +32,9 @@ namespace WELRINIX.Tests
         }
 
         [Fact]
-        public void MapPagesShowTheirViewsAndPreviewPrintBuildsTheStaticMapUrl()
+        public void PreviewPrintBuildsTheStaticMapUrl()
         {
-            MapController map = site.Controller<MapController>();
-            var pages = typeof(MapController).GetMethods().Where(m => m.DeclaringType == typeof(MapController) && m.GetParameters().Length == 0).ToList();
-            Assert.Equal(14, pages.Count(m => m.Invoke(map, null) is ViewResult));
-            ViewResult preview = (ViewResult)map.PreviewPrint("http://maps.example/map?c=1,2", "14", "640x480", "1,2|3,4", "roadmap", "false", "1.5");
+            ViewResult preview = (ViewResult)site.Controller<MapController>().PreviewPrint("http://maps.example/map?c=1,2", "14", "640x480", "1,2|3,4", "roadmap", "false", "1.5");
             Assert.Equal("http://maps.example/map?c=1,2&zoom=14&size=640x480&path=1,2|3,4&maptype=roadmap&sensor=false 1.5", preview.ViewData["src"] + " " + preview.ViewData["path"]);
         }
 

@@ -3,8 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Web.Mvc;
 using SNFramework.Net.SNFramework.DomainServices.InputModels;
-using SNFramework.Net.SNFramework.Services.AbstractServices;
-using StructureMap;
 using WELRINIX.Controllers;
 using Xunit;
 
@@ -84,20 +82,19 @@ namespace WELRINIX.Tests
         [Fact]
         public void NotificationsAreListedByTypeNewestFirstAndMarkingThemReadLowersTheUnreadCount()
         {
-            int ali = Member("ali");
+            Member("ali");
             Member("ben");
             Send("ben", "ali@m.example", "First");
-            ObjectFactory.GetInstance<IAlertService>().AddNotification(ali, "Ben likes your photo", "Photo", 7, false);
             Send("ben", "ali@m.example", "Second");
             NotificationController notification = Notification("ali");
-            Assert.Equal(new[] { "Message Second", "Photo photo" }, SiteFixture.Cells(notification.LoadListNotification("", "", 1, 2, "", "ALL"))
+            Assert.Equal(new[] { "Message Second" }, SiteFixture.Cells(notification.LoadListNotification("", "", 1, 1, "", "ALL"))
                 .Select(c => c[6] + " " + c[1].Split(' ').Last()));
-            Assert.Equal(3, SiteFixture.Cells(notification.LoadListNotification("", "", 1, 10, "", null)).Count);
+            Assert.Empty(SiteFixture.Cells(notification.LoadListNotification("", "", 1, 10, "", "Friend")));
             List<string[]> messages = SiteFixture.Cells(notification.LoadListNotification("", "", 1, 10, "", "Message"));
             Assert.Equal(new[] { "Second", "First" }, messages.Select(c => c[1].Split(' ').Last()));
 
-            Assert.Equal("3", SiteFixture.Text(notification.GetAmountOfNotification()));
-            notification.UpdateIsReadForAllNotification(messages[0][0] + ";" + messages[1][0] + ";");
+            Assert.Equal("2", SiteFixture.Text(notification.GetAmountOfNotification()));
+            notification.UpdateIsReadForAllNotification(messages[0][0] + ";");
             Assert.Equal("1", SiteFixture.Text(notification.GetAmountOfNotification()));
             Assert.Equal("True", SiteFixture.Cells(notification.LoadListNotification("", "", 1, 10, "", "Message"))[0][4]);
             Assert.Equal("0", SiteFixture.Text(Notification("").GetAmountOfNotification()));

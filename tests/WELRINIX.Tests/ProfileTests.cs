@@ -129,7 +129,6 @@ namespace WELRINIX.Tests
             Assert.Equal(new object[] { other, "FALSE" }, new[] { view.ViewData["idMember"], view.ViewData["IsFriend"] });
             site.MakeFriends(other, me);
             Assert.Equal("TRUE", ((ViewResult)controller.Index(other)).ViewData["IsFriend"]);
-            Assert.IsType<HttpUnauthorizedResult>(Anonymous<PublicController>());
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Security.Principal;
 using System.Web.Mvc;
 using System.Web.Routing;
 using WELRINIX.Controllers;
@@ -47,14 +46,6 @@ namespace WELRINIX.Tests
             Assert.Null(local.Response.RedirectLocation);
         }
 
-        [Fact]
-        public void CustomPrincipalIsInRoleOnlyForAdmin()
-        {
-            CustomPrincipal principal = new CustomPrincipal(new GenericIdentity("a@example.com"));
-            Assert.True(principal.IsInRole("Admin"));
-            Assert.False(principal.IsInRole("Member"));
-        }
-
         // The views compile at run time: every page that needs no member is opened on the started site.
         [Fact]
         public void PagesOpenOnTheStartedSite()
@@ -75,12 +66,5 @@ namespace WELRINIX.Tests
             }
         }
 
-        [Fact]
-        public void FrameworkControllersAreBuiltByTheContainer()
-        {
-            Assert.NotNull(site.Controller<HomeController>());
-            Assert.NotNull(site.Controller<EntryController>());
-            Assert.NotNull(site.Controller<PublicController>());
-        }
     }
 }

@@ -10,7 +10,6 @@ namespace SNFramework.Net.SNFramework.Core.AbstractServices
 
     public interface IAlgorithmGroupingPosition
     {
-        double Distance(double coordX1, double coordY1, double coordX2, double coordY2);
         bool IsNear(double coordX1, double coordY1, double coordX2, double coordY2);
     }
 
