@@ -93,14 +93,13 @@ namespace WELRINIX.Tests
         public void SearchFindsIndexedLocationsOfEachTableAndGisPlacesPaged()
         {
             site.Execute("INSERT INTO UserLocations (AccountID, NameLocation, CoordX, CoordY, CoordZ, Hidden) VALUES (1, 'University dorm', 10.87, 106.8, 0, 0)");
-            site.Execute("INSERT INTO MACAccessPointLocations (MACAddress, NameLocation, CoordX, CoordY, CoordZ) VALUES ('02:00:00:00:00:01', 'University wifi', 10.76, 106.68, 0)");
             MvcApplication.ServerMapPath = Path.Combine(site.Root, "index-" + Guid.NewGuid().ToString("N"));
             MvcApplication.build_lucene_index(null);
             for (int i = 0; i < 100 && MvcApplication.Searching("university").Count < 3; i++)
             {
                 Thread.Sleep(100);
             }
-            Assert.Equal(new[] { "University dorm", "University of Science", "University wifi" }, MvcApplication.Searching("university").Select(r => r.NameLocation).OrderBy(n => n));
+            Assert.Equal(new[] { "University dorm", "University of Science", "University of Science Wi-Fi" }, MvcApplication.Searching("university").Select(r => r.NameLocation).OrderBy(n => n));
 
             SearchController search = site.Controller<SearchController>();
             Assert.IsType<ViewResult>(search.SearchResult());

@@ -79,7 +79,6 @@ namespace WELRINIX.Tests
             Assert.Equal("3 1", location());
             edit("USER", Convert.ToInt32(created));
             Assert.Equal(created + " 2", location());
-            site.Execute("INSERT INTO MACAccessPointLocations (MACAddress) VALUES ('02:00:00:00:00:09')");
             edit("MAC", 1);
             Assert.Equal("1 3", location());
             edit(null, 5);

@@ -49,3 +49,5 @@ INSERT INTO SystemLocations (NameLocation, TypeLocationID, CoordX, CoordY, Coord
     ('Ben Thanh Market', 5, 10.7725, 106.6980, 0), ('University of Science', 3, 10.7626, 106.6822, 0),
     ('Notre Dame Cathedral', 5, 10.7798, 106.6990, 0), ('Independence Palace', 5, 10.7770, 106.6953, 0),
     ('Tan Son Nhat Airport', 5, 10.8185, 106.6588, 0);
+INSERT INTO MACAccessPointLocations (MACAddress, NameLocation, CoordX, CoordY, CoordZ) VALUES
+    ('02:00:00:00:00:01', 'Ben Thanh Market Wi-Fi', 10.7725, 106.6980, 0), ('02:00:00:00:00:02', 'University of Science Wi-Fi', 10.7626, 106.6822, 0);
