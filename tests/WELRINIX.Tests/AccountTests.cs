@@ -140,16 +140,16 @@ namespace WELRINIX.Tests
         }
 
         [Fact]
-        public void ForgetPasswordStoresOneHalfAndMailsTheOther()
+        public void ForgetPasswordStoresAGeneratedPasswordAndMailsIt()
         {
             site.CreateMember("forget@example.com");
             AccountController controller = site.Controller<AccountController>();
             Assert.IsType<ViewResult>(controller.ForgetPassword());
-            Assert.True(int.TryParse(controller.GeneratePassword(), out _));
-            Assert.Equal("OK", Text(controller.ForgetPassword("forget@example.com", "11111;22222")));
-            Assert.Equal("11111", site.Scalar("SELECT Password FROM Accounts WHERE Email = 'forget@example.com'"));
-            Assert.EndsWith("Your new password: 22222", LastMailBody("forget@example.com"));
-            Assert.NotEqual("OK", Text(controller.ForgetPassword("nobody@example.com", "1;1")));
+            Assert.Equal("OK", Text(controller.ForgetPassword("forget@example.com")));
+            string password = (string)site.Scalar("SELECT Password FROM Accounts WHERE Email = 'forget@example.com'");
+            Assert.True(int.Parse(password) >= 10000);
+            Assert.EndsWith("Your new password: " + password, LastMailBody("forget@example.com"));
+            Assert.NotEqual("OK", Text(controller.ForgetPassword("nobody@example.com")));
         }
 
         [Fact]

@@ -44,8 +44,9 @@ namespace WELRINIX.Tests
 
         private class PostedFile : HttpPostedFileBase
         {
+            public string Name = "clip.png";
             public override int ContentLength { get { return 3; } }
-            public override string FileName { get { return "clip.png"; } }
+            public override string FileName { get { return Name; } }
             public override void SaveAs(string filename) { File.WriteAllText(filename, "abc"); }
         }
 
@@ -53,10 +54,11 @@ namespace WELRINIX.Tests
         public void UploadsSaveTheFileInTheSettingsFolderUnderTheGeneratedName()
         {
             EntryController entry = Entry("upload");
-            string[] paths = { entry.UploadThumnail(new PostedFile()), "/UploadFiles/Photo/" + entry.UploadPhoTo(new PostedFile()),
-                "/UploadFiles/Video/" + entry.UploadVideo(new PostedFile()), "/UploadFiles/Audio/" + entry.UploadAudio(new PostedFile()) };
-            Assert.Matches(@"^/UploadFiles/Thumnail/thumail\d+\.png /UploadFiles/Photo/myplacephoto\d+\.png /UploadFiles/Video/myplacevideo\d+\.png "
-                + @"/UploadFiles/Audio/myplaceaudio\d+\.png$", string.Join(" ", paths));
+            // A kind's own extension stays; any other, a page above all, becomes the kind's default.
+            string[] paths = { entry.UploadThumnail(new PostedFile()), "/UploadFiles/Photo/" + entry.UploadPhoTo(new PostedFile { Name = "page.aspx" }),
+                "/UploadFiles/Video/" + entry.UploadVideo(new PostedFile { Name = "clip.MP4" }), "/UploadFiles/Audio/" + entry.UploadAudio(new PostedFile()) };
+            Assert.Matches(@"^/UploadFiles/Thumnail/thumail\d+\.png /UploadFiles/Photo/myplacephoto\d+\.jpg /UploadFiles/Video/myplacevideo\d+\.mp4 "
+                + @"/UploadFiles/Audio/myplaceaudio\d+\.mp3$", string.Join(" ", paths));
             Assert.All(paths, path => Assert.True(File.Exists(Path.Combine(site.Root, path.TrimStart('/')))));
         }
 
@@ -78,6 +80,7 @@ namespace WELRINIX.Tests
         public void NotesAreEditedReadAndListed()
         {
             site.CreateMember("notes@e.org", "Ann", "Le");
+            Assert.Equal(0, Json(Entry("notes").LoadNoteDefault())["IDNote"]);
             Note("notes", "Alpha");
             Note("notes", "Beta");
             int note = Note("notes", "Gamma");
@@ -106,6 +109,9 @@ namespace WELRINIX.Tests
             Assert.Equal("2 10.7725,3 10.7725,4 10.7725", Sql("SELECT group_concat(MediaType || ' ' || CoordX) FROM AlbumFiles WHERE AccountID = " + owner));
             int photo = Convert.ToInt32(site.Scalar("SELECT MIN(AlbumFileID) FROM AlbumFiles WHERE AccountID = " + owner));
             Assert.Equal("OK", entry.EditAlbum(new MediaInputModel { IDAlbum = photo, Title = "Trip", ListFile = "c.png" }).Content);
+            Assert.Equal(new[] { "You can edit only your own note!", "You can edit only your own album!", "You can delete only your own album!" }, new[] {
+                Entry("fan1").EditNote(new NoteInputModel { IDNote = Note("album", "Mine") }).Content, Entry("fan1").EditAlbum(new MediaInputModel { IDAlbum = photo }).Content,
+                Text(Entry("fan1").DeleteMedia(photo)) });
 
             Assert.Equal(new[] { "Trip" }, Column(entry.GetListAlbumByUser("", "", 1, 10, null, "PHOTO")));
             Assert.Equal("AUDIO", Json(entry.LoadAlbumDefault("AUDIO"))["Title"]);

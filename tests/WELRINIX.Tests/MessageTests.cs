@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Web;
 using System.Web.Mvc;
 using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using WELRINIX.Controllers;
@@ -77,6 +78,8 @@ namespace WELRINIX.Tests
             Assert.Equal(new object[] { "I", "yul@m.example;zoe@m.example", "Body of Read me" }, new[] { mine["FullNameSent"], mine["ReplyTo"], mine["Body"] });
             Dictionary<string, object> theirs = SiteFixture.Json(Message("zoe").GetMessage(id));
             Assert.Equal(new object[] { "Do xan", "xan@m.example", "I" }, new[] { theirs["FullNameSent"], theirs["ReplyTo"], theirs["FullNameRecived"] });
+            Member("kay");
+            Assert.Throws<HttpException>(() => Message("kay").GetMessage(id));
         }
 
         [Fact]

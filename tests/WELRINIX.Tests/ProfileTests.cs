@@ -38,7 +38,8 @@ namespace WELRINIX.Tests
 
         private class Upload : HttpPostedFileBase
         {
-            public override string FileName { get { return "me.png"; } }
+            public string Name = "me.png";
+            public override string FileName { get { return Name; } }
             public override int ContentLength { get { return 3; } }
             public override void SaveAs(string filename) { File.WriteAllText(filename, "png"); }
         }
@@ -94,6 +95,7 @@ namespace WELRINIX.Tests
             long index = (long)site.Scalar("SELECT MAX(AvatarFileNameID) FROM AvatarFileNames");
             Assert.Equal(new[] { "/UploadFiles/Avatar/myplaceavatar" + (index - 1) + ".png", "/UploadFiles/Avatar/myplaceavatar" + index + ".png" }, new[] { first, second });
             Assert.True(File.Exists(Path.Combine(site.Root, second.TrimStart('/'))));
+            Assert.EndsWith(".jpg", SiteFixture.Text(controller.AjaxUploadAvatar(new Upload { Name = "me.aspx" })));
             Assert.Equal("OK", SiteFixture.Text(controller.UpdateAvatarProfile(second)));
             Assert.Equal(second, Profile("Avatar", id));
         }
@@ -146,6 +148,8 @@ namespace WELRINIX.Tests
             Assert.Equal(new object[] { false, "Anna", "Student", null, null, null }, fields(view("stranger@example.com")));
             Assert.Equal(new object[] { false, "Anna", "Student", null, null, null }, fields(view("")));
             Assert.Equal(new object[] { false, "Anna", "Student", "chess", "Married", "anna.yh" }, fields(view("owner@example.com")));
+            site.Execute("UPDATE Accounts SET BirthDate = NULL WHERE AccountID = " + owner + "; UPDATE Profiles SET StatusMarried = NULL WHERE AccountID = " + owner);
+            Assert.Equal(new object[] { false, "Anna", "Student", "chess", null, "anna.yh" }, fields(view("owner@example.com")));
             Assert.Null(((AttributeItemOfProfile)((ViewResult)site.Controller<PublicController>("friend@example.com").PublicProfile(9999)).Model).FirstName);
         }
 

@@ -23,14 +23,11 @@ namespace WELRINIX.Tests
         }
 
         [Fact]
-        public void UserInRoleLetsAdminPassAndRedirectsOthersToError()
+        public void UserInRoleRedirectsAMemberWithoutTheRoleToError()
         {
-            ActionExecutingContext admin = Executing(site.Context("a@example.com", "http://127.0.0.1:8083/"));
-            new UserInRoleAttribute("Admin").OnActionExecuting(admin);
-            Assert.Null(admin.Result);
-
+            // No role provider is configured, so no member is in the Admin role.
             ActionExecutingContext member = Executing(site.Context("a@example.com", "http://127.0.0.1:8083/"));
-            new UserInRoleAttribute("Member").OnActionExecuting(member);
+            new UserInRoleAttribute("Admin").OnActionExecuting(member);
             Assert.Equal("Error", ((RedirectResult)member.Result).Url);
         }
 

@@ -81,6 +81,8 @@ namespace WELRINIX.Tests
             Status("owner").AddCommentOnStatus(new CommentStatusInputModel { StatusID = status, CommentBody = "second" });
             JsonResult comments = (JsonResult)Status("liker").GetListCommentOnStatus("", "", 1, 10, "false", "", status);
             Assert.Equal(new[] { "second False", "first True" }, Cells(comments).Select(r => r[3] + " " + r[5]));
+            Assert.Equal(new[] { "You can delete only your own comment!", "You can delete only your own status!" },
+                new[] { Text(Status("owner").DeleteComment(int.Parse(Cells(comments)[1][0]))), Text(Status("liker").DeleteStatus(status)) });
             Assert.Equal("1", Text(Status("liker").DeleteComment(int.Parse(Cells(comments)[1][0]))));
             Assert.Equal(new[] { "second" }, Column(Status("liker").GetListCommentOnStatus("", "", 1, 10, "false", "", status), 3));
 

@@ -40,13 +40,16 @@ namespace SNFramework.Net.SNFramework.ScheduleServices
                 IMailMessageDataRepository repository = ObjectFactory.GetInstance<IMailMessageDataRepository>();
                 SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
                 // Mono's SmtpClient does not read the web site's mailSettings itself; a relative pickup folder is under the site's root.
-                SmtpClient client = new SmtpClient(smtp.Network.Host, smtp.Network.Port) { DeliveryMethod = smtp.DeliveryMethod,
-                    PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ?? "") };
+                using (SmtpClient client = new SmtpClient(smtp.Network.Host, smtp.Network.Port) { DeliveryMethod = smtp.DeliveryMethod,
+                    PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, smtp.SpecifiedPickupDirectory.PickupDirectoryLocation ?? "") })
                 foreach (MailMessageData mail in repository.getListUnsent())
                 {
                     try
                     {
-                        client.Send(new MailMessage(smtp.From, mail.ToAddress, mail.Subject, mail.Body));
+                        using (MailMessage message = new MailMessage(smtp.From, mail.ToAddress, mail.Subject, mail.Body))
+                        {
+                            client.Send(message);
+                        }
                     }
                     catch (FormatException ex)
                     {

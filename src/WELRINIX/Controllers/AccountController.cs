@@ -110,23 +110,22 @@ namespace WELRINIX.Controllers
             return "" + (10000 + (int)(BitConverter.ToUInt32(bytes, 0) % 190000));
         }
         /// <summary>
-        /// Recovery account password , new password will sent to recovery account email
+        /// Recovery account password , new password (generated here) will sent to recovery account email
         /// </summary>
         /// <param name="email"> Recovery email</param>
-        /// <param name="newpass"> New password</param>
         /// <returns>If success ==> return"OK", Else will return error</returns>
         [AcceptVerbs(HttpVerbs.Post)]
-        public ContentResult ForgetPassword(string email, string newpass)
+        public ContentResult ForgetPassword(string email)
         {
             try
             {
                 Account account = new Account();
                 account = accountRepository.GetAccountByEmail(email);
-                string[] array = newpass.Split(';');
-                account.Password = array[0];
+                string newpass = GeneratePassword();
+                account.Password = newpass;
                 accountRepository.SaveAccount(account);
                 IEmailService emailService = new EmailService();
-                emailService.SendIndividualEmailsPerRecipient(new string[] { email }, "Recovery password", "You must change password when you recieve new password. Your new password: " + array[1]);
+                emailService.SendIndividualEmailsPerRecipient(new string[] { email }, "Recovery password", "You must change password when you recieve new password. Your new password: " + newpass);
                 return Content("OK");
             }
             catch (Exception e)

@@ -11,6 +11,7 @@ using SNFramework.Net.SNFramework.RepositoryServices.AbstractServices;
 using System.IO;
 using System.Web.UI;
 using SNFramework.Net.SNFramework.DomainServices.ExtendObject;
+using WELRINIX.ExtensionClass;
 
 namespace WELRINIX.Controllers
 {
@@ -73,7 +74,7 @@ namespace WELRINIX.Controllers
             string extension = ".jpg";
             if (fileData.ContentLength > 0)
             {
-                extension = System.IO.Path.GetExtension(fileData.FileName);
+                extension = fileData.AllowedExtension(extension, UploadedFile.Images);
                 path = System.IO.Path.Combine(Server.MapPath(path), newFileName + extension);
                 fileData.SaveAs(path);
             }
@@ -151,6 +152,10 @@ namespace WELRINIX.Controllers
                 
                 Account new_account = new Account();
                 new_account = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (noteService.getUserPostID(noteModel.IDNote) != new_account.AccountID)
+                {
+                    return Content("You can edit only your own note!");
+                }
                 #endregion
 
                 #region Location
@@ -263,7 +268,7 @@ namespace WELRINIX.Controllers
 
                 int pageIndex = Convert.ToInt32(page) - 1;
                 int pageSize = rows;
-                int totalRecords = data.Count();
+                int totalRecords = data.Count(x => string.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
 
                 List<AlbumFileInputModel> listModel = new List<AlbumFileInputModel>();
@@ -317,7 +322,7 @@ namespace WELRINIX.Controllers
             string extension = ".jpg";
             if (fileData.ContentLength > 0)
             {
-                extension = System.IO.Path.GetExtension(fileData.FileName);
+                extension = fileData.AllowedExtension(extension, UploadedFile.Images);
                 path = System.IO.Path.Combine(Server.MapPath(path), newFileName + extension);
                 fileData.SaveAs(path);
             }
@@ -333,7 +338,7 @@ namespace WELRINIX.Controllers
             string extension = ".mp4";
             if (fileData.ContentLength > 0)
             {
-                extension = System.IO.Path.GetExtension(fileData.FileName);
+                extension = fileData.AllowedExtension(extension, UploadedFile.Videos);
                 path = System.IO.Path.Combine(Server.MapPath(path), newFileName + extension);
                 fileData.SaveAs(path);
             }
@@ -349,7 +354,7 @@ namespace WELRINIX.Controllers
             string extension = ".mp3";
             if (fileData.ContentLength > 0)
             {
-                extension = System.IO.Path.GetExtension(fileData.FileName);
+                extension = fileData.AllowedExtension(extension, UploadedFile.Audios);
                 path = System.IO.Path.Combine(Server.MapPath(path), newFileName + extension);
                 fileData.SaveAs(path);
             }
@@ -435,6 +440,10 @@ namespace WELRINIX.Controllers
                 #region Account
                 Account new_account = new Account();
                 new_account = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (mediaService.getUserPostID(inputModel.IDAlbum) != new_account.AccountID)
+                {
+                    return Content("You can edit only your own album!");
+                }
                 #endregion
 
                 #region Location
@@ -513,7 +522,7 @@ namespace WELRINIX.Controllers
 
                 int pageIndex = Convert.ToInt32(page) - 1;
                 int pageSize = rows;
-                int totalRecords = data.Count();
+                int totalRecords = data.Count(x => string.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
                 List<AlbumFileInputModel> listModel = new List<AlbumFileInputModel>();
                 if (string.IsNullOrEmpty(searchString))
@@ -648,6 +657,10 @@ namespace WELRINIX.Controllers
         {
             try
             {
+                if (mediaService.getUserPostID(idAlbum) != accountRepository.GetAccountByUsername(User.Identity.Name).AccountID)
+                {
+                    return Content("You can delete only your own album!");
+                }
                 mediaService.DeleteAlbumMedia(idAlbum);
                 return Content("OK");
             }

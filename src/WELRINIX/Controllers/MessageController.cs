@@ -135,7 +135,12 @@ namespace WELRINIX.Controllers
         {
             MessageInputModel model = new MessageInputModel();
             model = messageService.getMessage(MessageID);
-            if (model.SentByAccountID == accountRepository.GetAccountByUsername(User.Identity.Name).AccountID)
+            Account account = accountRepository.GetAccountByUsername(User.Identity.Name);
+            if (model.SentByAccountID != account.AccountID && !model.TO.Split(';').Contains(account.Email))
+            {
+                throw new HttpException(404, "Error");
+            }
+            if (model.SentByAccountID == account.AccountID)
             {
                 model.FullNameSent = "I";
                 model.FullNameRecived = model.TO;

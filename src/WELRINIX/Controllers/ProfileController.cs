@@ -12,6 +12,7 @@ using SNFramework.Net.SNFramework.DomainServices;
 using System.Linq;
 using SNFramework.Net.SNFramework.DomainServices.InputModels;
 using SNFramework.Net.SNFramework.DomainServices.ExtendObject;
+using WELRINIX.ExtensionClass;
 
 namespace WELRINIX.Controllers
 {
@@ -101,7 +102,7 @@ namespace WELRINIX.Controllers
             string ext = ".jpg";
             if (fileData.ContentLength > 0)
             {
-                ext = Path.GetExtension(fileData.FileName);
+                ext = fileData.AllowedExtension(ext, UploadedFile.Images);
                 folder = Path.Combine(Server.MapPath(folder), (resultFileName + ext));
                 fileData.SaveAs(folder);
             }

@@ -112,7 +112,7 @@ namespace WELRINIX.Controllers
                 }
                 if (privacyService.ShouldShow(3, friend, acc, privacyListFlags))
                 {
-                    attrItems.Birthday = account.BirthDate.Value.ToShortDateString();
+                    attrItems.Birthday = account.BirthDate?.ToShortDateString();
                 }
                 if (privacyService.ShouldShow(6, friend, acc, privacyListFlags))
                 {
@@ -120,7 +120,7 @@ namespace WELRINIX.Controllers
                 }
                 if (privacyService.ShouldShow(4, friend, acc, privacyListFlags))
                 {
-                    if (prof.StatusMarried.Value)
+                    if (prof.StatusMarried == true)
                     {
                         attrItems.StatusMarried = "Married";
                     }
@@ -200,7 +200,7 @@ namespace WELRINIX.Controllers
         public ActionResult PublicNavigatorLeft(int idMember)
         {
             Account account = accountRepository.GetAccountByID(idMember);
-            Profile profile = profileRepository.GetProfileByAccountUsername(account.Username);
+            Profile profile = account == null ? null : profileRepository.GetProfileByAccountUsername(account.Username);
             if (account != null)
             {
                 if (profile.Avatar == null)

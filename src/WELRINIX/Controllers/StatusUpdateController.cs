@@ -247,7 +247,7 @@ namespace WELRINIX.Controllers
         {
             try
             {
-                statusService.DeleteSatus(StatusID);
+                statusService.DeleteSatus(StatusID, accountRepository.GetAccountByUsername(User.Identity.Name).AccountID);
                 return Content("1");
             }
             catch (Exception ex) { return Content(ex.Message); }
@@ -272,7 +272,7 @@ namespace WELRINIX.Controllers
         {
             try
             {
-                statusService.DeleteComment(CommentID);
+                statusService.DeleteComment(CommentID, accountRepository.GetAccountByUsername(User.Identity.Name).AccountID);
                 return Content("1");
             }
             catch (Exception ex) { return Content(ex.Message); }

@@ -1,6 +1,7 @@
 using System.Web;
 using System.Web.Mvc;
 using System.Security.Principal;
+using System.Web.Security;
 
 namespace WELRINIX.ExtensionClass
 {
@@ -13,7 +14,7 @@ namespace WELRINIX.ExtensionClass
 
         public bool IsInRole(string roles)
         {
-            return roles == "Admin" ? true : false;
+            return Roles.Enabled && Roles.IsUserInRole(identity.Name, roles);
         }
         private IIdentity identity;
         public IIdentity Identity

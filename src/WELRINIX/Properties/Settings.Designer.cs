@@ -63,8 +63,6 @@ namespace WELRINIX.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=203.0.113.10,1455;Initial Catalog=dalsara_dbsnlv2005;User ID=dulich" +
-            "5chau_dbsnlv2005;Password=<password>")]
         public string DBSNLConnectionString {
             get {
                 return ((string)(this["DBSNLConnectionString"]));
@@ -100,7 +98,6 @@ namespace WELRINIX.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("<encryption-key>")]
         public string KeyEncrypt {
             get {
                 return ((string)(this["KeyEncrypt"]));

@@ -22,7 +22,7 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.AbstractServices
     {
         List<CommentStatusUpdate> getListComment(int statusID);
         void SaveComment(CommentStatusUpdate comment);
-        void DeleteComment(int commentID);
+        int DeleteComment(int commentID, int accountCommentID);
         void DeleteByStatus(int statusID);
     }
 }

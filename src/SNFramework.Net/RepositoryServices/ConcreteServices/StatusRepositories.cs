@@ -62,9 +62,10 @@ namespace SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices
                 + "VALUES (@StatusID, @AccountCommentID, @CommentBody, @CreateDate)", comment);
         }
 
-        public void DeleteComment(int commentID)
+        // The comment goes only when it is the given account's; the count of rows deleted.
+        public int DeleteComment(int commentID, int accountCommentID)
         {
-            Execute("DELETE FROM CommentStatusUpdates WHERE CommentID = @commentID", new { commentID });
+            return Execute("DELETE FROM CommentStatusUpdates WHERE CommentID = @commentID AND AccountCommentID = @accountCommentID", new { commentID, accountCommentID });
         }
 
         public void DeleteByStatus(int statusID)

@@ -123,10 +123,10 @@ namespace SNFramework.Net.SNFramework.Services.AbstractServices
         List<StatusInputModel> GetListItemShowOnStatusPanel(int memberID, Account viewer);
         List<StatusInputModel> GetListStatusAtPosition(int accountID, Account account, double coordX, double coordY, double coordZ);
         void SaveItem(StatusInputModel model);
-        void DeleteSatus(int statusID);
+        void DeleteSatus(int statusID, int accountID);
         void CommentOnStatus(CommentStatusInputModel model);
         List<CommentStatusInputModel> GetListCommentStatus(int statusID, Account viewer);
-        void DeleteComment(int commentID);
+        void DeleteComment(int commentID, int accountID);
         void LikeOnStatus(int statusID, int accountID);
         StatusInputModel GetLastestStatus(int accountID);
     }

@@ -42,9 +42,10 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
             }).ToList();
         }
 
+        // Null when the account has no entry of that kind.
         protected AlbumFile GetNewest(int accountID, MediaParameterTypes type)
         {
-            return albumFileRepository.getListByAccounts(new[] { accountID }, type).First();
+            return albumFileRepository.getListByAccounts(new[] { accountID }, type).FirstOrDefault();
         }
 
         public int getUserPostID(int idEntry)
@@ -79,7 +80,8 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 
         public ExtNoteModel getDefaultNoteByUserID(int accountID)
         {
-            return ToNote(GetNewest(accountID, MediaParameterTypes.Note));
+            AlbumFile newest = GetNewest(accountID, MediaParameterTypes.Note);
+            return newest == null ? new ExtNoteModel() : ToNote(newest);
         }
 
         public List<AlbumFileInputModel> GetMyNoteList(int accountID)
@@ -152,7 +154,8 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 
         public MediaInputModel getDefaultAlbumByUserID(int accountID, MediaParameterTypes type)
         {
-            return ToMedia(GetNewest(accountID, type));
+            AlbumFile newest = GetNewest(accountID, type);
+            return newest == null ? new MediaInputModel() : ToMedia(newest);
         }
 
         public MediaInputModel getAlbum(int idAlbum)
@@ -307,11 +310,11 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
             }
         }
 
-        // The author and the author's friends.
+        // The author and the author's friends; nobody when there is no such entry.
         public bool isPermitLiked(int idEntry, int accountID)
         {
-            int authorID = albumFileRepository.getAlbumFile(idEntry).AccountID;
-            return authorID == accountID || friendRepository.IsFriend(authorID, accountID);
+            AlbumFile entry = albumFileRepository.getAlbumFile(idEntry);
+            return entry != null && (entry.AccountID == accountID || friendRepository.IsFriend(entry.AccountID, accountID));
         }
 
         public bool isPermitCommented(int idEntry, int accountID)

@@ -48,8 +48,13 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
                 CoordY = model.CoordY, CoordZ = model.CoordZ, AttachVideoUrl = model.AttachVideoUrl, AttachContentUrl = model.AttachContentUrl });
         }
 
-        public void DeleteSatus(int statusID)
+        // Only the poster deletes a status.
+        public void DeleteSatus(int statusID, int accountID)
         {
+            if (statusUpdateRepository.getStatus(statusID).AccountID != accountID)
+            {
+                throw new UnauthorizedAccessException("You can delete only your own status!");
+            }
             commentStatusUpdateRepository.DeleteByStatus(statusID);
             statusLikeRepository.DeleteByStatus(statusID);
             statusUpdateRepository.DeleteStatus(statusID);
@@ -69,9 +74,13 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
                 CommentBody = c.CommentBody, CreateDate = c.CreateDate.ToString(Configuration.DATE_FORMAT), IsOwner = c.AccountCommentID == viewer.AccountID }).ToList();
         }
 
-        public void DeleteComment(int commentID)
+        // Only the commenter deletes a comment.
+        public void DeleteComment(int commentID, int accountID)
         {
-            commentStatusUpdateRepository.DeleteComment(commentID);
+            if (commentStatusUpdateRepository.DeleteComment(commentID, accountID) == 0)
+            {
+                throw new UnauthorizedAccessException("You can delete only your own comment!");
+            }
         }
 
         public void LikeOnStatus(int statusID, int accountID)
