@@ -79,8 +79,9 @@ namespace WELRINIX
 
                 SendMailProviderService.StartServiceSendEmail();
             }
-            catch
+            catch (Exception ex)
             {
+                log.Fatal("exception starting the Lucene index or the mail service: " + ex.Message);
             }
         }
 
@@ -183,6 +184,8 @@ namespace WELRINIX
                     conn.Close();
 
                     writer.Close();
+                    // the next search opens the rebuilt index
+                    searcher = null;
                 }
                 catch (Exception ex)
                 {
@@ -209,6 +212,8 @@ namespace WELRINIX
         public static List<SearchItemInputModel> Searching(String text_user_entered)
         {
             List<SearchItemInputModel> li;
+            // this search's own query: an empty or unparsable text finds nothing, not another search's results
+            Query query = null;
             try
             {
                 // check for bad input

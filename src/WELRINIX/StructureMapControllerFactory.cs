@@ -89,7 +89,7 @@ namespace WELRINIX
         protected override IController GetControllerInstance(RequestContext requestContext, Type controllerType)
         {
             if (controllerType == null)
-                return null;
+                return base.GetControllerInstance(requestContext, controllerType);
 
             try
             {

@@ -164,6 +164,7 @@ namespace WELRINIX.Tests
 
             FriendController friend = site.Controller<FriendController>("viewer@e.org");
             Assert.Equal(new[] { "Note" }, Column(friend.LoadListNotesOfFriend("", "", 1, 10, null)));
+            Assert.Equal(new object[] { 0, 0 }, new[] { Json(friend.LoadListNotesOfFriend("", "", 1, 10, "x"))["records"], Json(friend.LoadListAlbumMediasOfFriend("", "", 1, 10, "x", "PHOTO"))["records"] });
             Assert.All(new[] { "PHOTO", "VIDEO", "AUDIO" }, type => Assert.Equal(new[] { type }, Column(friend.LoadListAlbumMediasOfFriend("", "", 1, 10, null, type))));
             Assert.Equal(new[] { "Note" }, Column(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 10.773, 106.6985, 0)));
             Assert.Empty(Column(friend.GetListEntryOfFriendOnMyPageOnMap("", "", 1, 10, null, "note", 21.0, 105.8, 0)));

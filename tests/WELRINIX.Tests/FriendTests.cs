@@ -76,6 +76,7 @@ namespace WELRINIX.Tests
             ActionResult page = Friend("gil").FriendList("", "", 2, 2, null);
             Assert.Equal(new object[] { 2, 3, "Le hai" }, new[] { SiteFixture.Json(page)["total"], SiteFixture.Json(page)["records"], Names(page).Single() });
             Assert.Equal(new[] { "Le ian", "Le ivy" }, Names(Friend("gil").FriendList("", "", 1, 10, "LE I")));
+            Assert.Equal(2, SiteFixture.Json(Friend("gil").FriendList("", "", 1, 10, "LE I"))["records"]);
             Assert.Equal("OK", SiteFixture.Text(Friend("gil").GetListFriendFromYourFriend()));
         }
 

@@ -94,12 +94,20 @@ namespace WELRINIX.Tests
         {
             site.Execute("INSERT INTO UserLocations (AccountID, NameLocation, CoordX, CoordY, CoordZ, Hidden) VALUES (1, 'University dorm', 10.87, 106.8, 0, 0)");
             MvcApplication.ServerMapPath = Path.Combine(site.Root, "index-" + Guid.NewGuid().ToString("N"));
-            MvcApplication.build_lucene_index(null);
-            for (int i = 0; i < 100 && MvcApplication.Searching("university").Count < 3; i++)
+            Func<string, int, IEnumerable<string>> indexed = (text, count) =>
             {
-                Thread.Sleep(100);
-            }
-            Assert.Equal(new[] { "University dorm", "University of Science", "University of Science Wi-Fi" }, MvcApplication.Searching("university").Select(r => r.NameLocation).OrderBy(n => n));
+                MvcApplication.build_lucene_index(null);
+                for (int i = 0; i < 100 && MvcApplication.Searching(text).Count < count; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                return MvcApplication.Searching(text).Select(r => r.NameLocation).OrderBy(n => n);
+            };
+            Assert.Equal(new[] { "University dorm", "University of Science", "University of Science Wi-Fi" }, indexed("university", 3));
+            Assert.Empty(MvcApplication.Searching(""));
+            // A rebuild is seen by the next search.
+            site.Execute("INSERT INTO UserLocations (AccountID, NameLocation, CoordX, CoordY, CoordZ, Hidden) VALUES (1, 'Zoo gate', 10.78, 106.7, 0, 0)");
+            Assert.Equal(new[] { "Zoo gate" }, indexed("zoo", 1));
 
             SearchController search = site.Controller<SearchController>();
             Assert.IsType<ViewResult>(search.SearchResult());

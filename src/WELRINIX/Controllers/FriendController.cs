@@ -71,7 +71,7 @@ namespace WELRINIX.Controllers
 
             int pageIndex = Convert.ToInt32(page) - 1;
             int pageSize = rows;
-            int totalRecords = query.Count();
+            int totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.FullName.ToUpper().Contains(searchString.ToUpper()));
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
 
             List<FriendInputModel> account = new List<FriendInputModel>();
@@ -136,7 +136,7 @@ namespace WELRINIX.Controllers
 
                 pageIndex = Convert.ToInt32(page) - 1;
                 pageSize = rows;
-                totalRecords = query.Count();
+                totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
 
                 albumFileInputModels = new List<AlbumFileInputModel>();
@@ -202,7 +202,7 @@ namespace WELRINIX.Controllers
 
                 pageIndex = Convert.ToInt32(page) - 1;
                 pageSize = rows;
-                totalRecords = query.Count();
+                totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
 
                 albumFileInputModels = new List<AlbumFileInputModel>();

@@ -67,7 +67,7 @@ namespace WELRINIX.Controllers
             }
             catch
             {
-                throw new Exception();
+                throw;
             }
         }
     }
