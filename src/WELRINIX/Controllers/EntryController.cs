@@ -190,6 +190,10 @@ namespace WELRINIX.Controllers
                     {
                         noteModel.IDLocation = _optionInputModel.LocationID;
                         noteModel.ServiceLocationTypeID = _optionInputModel.ServiceLocationTypeID;
+                        noteModel.XCoord = _optionInputModel.CoordX;
+                        noteModel.YCoord = _optionInputModel.CoordY;
+                        noteModel.ZCoord = _optionInputModel.CoordZ;
+                        noteModel.PlaceNote = _optionInputModel.PlaceName;
                     }
                 }
                 #endregion
