@@ -17,8 +17,6 @@ namespace WELRINIX
 
     public class StructureMapControllerFactory : DefaultControllerFactory
     {
-        private static Action<IInitializationExpression> s;
-
         public StructureMapControllerFactory()
         {
             StructureMap.ObjectFactory.Initialize(x =>
