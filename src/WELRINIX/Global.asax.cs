@@ -256,7 +256,7 @@ namespace WELRINIX
                         double CoordX = Double.Parse(doc.Get("CoordX"));
                         double CoordY = Double.Parse(doc.Get("CoordY"));
                         double CoordZ = Double.Parse(doc.Get("CoordZ"));
-                        String NameLocation = doc.Get("raw_text").ToString();
+                        String NameLocation = doc.Get("raw_text");
                         item.CoordX = CoordX;
                         item.CoordY = CoordY;
                         item.CoordZ = CoordZ;

@@ -100,9 +100,9 @@ namespace WELRINIX.Controllers
                     Profile profile = profileRepository.GetProfileByAccountID(new_account.AccountID);
                     noteModel.IDLocation = profile.LocationID.Value;
                     noteModel.ServiceLocationTypeID = profile.ServiceLocationTypeID.Value; 
-                    noteModel.XCoord = (double)profile.CoordX.Value;
-                    noteModel.YCoord = (double)profile.CoordY.Value;
-                    noteModel.ZCoord = (double)profile.CoordZ.Value;
+                    noteModel.XCoord = profile.CoordX.Value;
+                    noteModel.YCoord = profile.CoordY.Value;
+                    noteModel.ZCoord = profile.CoordZ.Value;
                     noteModel.PlaceNote = profile.MyPlace;
                 }
                 else
@@ -164,9 +164,9 @@ namespace WELRINIX.Controllers
                     Profile profile = profileRepository.GetProfileByAccountID(new_account.AccountID);
                     noteModel.IDLocation = profile.LocationID.Value;
                     noteModel.ServiceLocationTypeID = profile.ServiceLocationTypeID.Value;
-                    noteModel.XCoord = (double)profile.CoordX.Value;
-                    noteModel.YCoord = (double)profile.CoordY.Value;
-                    noteModel.ZCoord = (double)profile.CoordZ.Value;
+                    noteModel.XCoord = profile.CoordX.Value;
+                    noteModel.YCoord = profile.CoordY.Value;
+                    noteModel.ZCoord = profile.CoordZ.Value;
                     noteModel.PlaceNote = profile.MyPlace;
                 }
                 else
@@ -456,9 +456,9 @@ namespace WELRINIX.Controllers
                     Profile profile = profileRepository.GetProfileByAccountID(new_account.AccountID);
                     inputModel.IDLocation = profile.LocationID.Value;
                     inputModel.ServiceLocationTypeID = profile.ServiceLocationTypeID.Value;
-                    inputModel.XCoord = (double)profile.CoordX.Value;
-                    inputModel.YCoord = (double)profile.CoordY.Value;
-                    inputModel.ZCoord = (double)profile.CoordZ.Value;
+                    inputModel.XCoord = profile.CoordX.Value;
+                    inputModel.YCoord = profile.CoordY.Value;
+                    inputModel.ZCoord = profile.CoordZ.Value;
 
                     inputModel.PlaceAlbum = profile.MyPlace;
                 }

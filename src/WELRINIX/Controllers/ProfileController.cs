@@ -129,7 +129,7 @@ namespace WELRINIX.Controllers
             }
             catch (Exception ex)
             {
-                return Content(ex.Message.ToString());
+                return Content(ex.Message);
             }
         }
         [AcceptVerbs(HttpVerbs.Post)]
@@ -161,7 +161,7 @@ namespace WELRINIX.Controllers
                 locationInput.CoordX = inputModel.CoordX;
                 locationInput.CoordY = inputModel.CoordY;
                 locationInput.CoordZ = inputModel.CoorZ;
-                locationInput.CreateDate = DateTime.Now.ToShortDateString().ToString();
+                locationInput.CreateDate = DateTime.Now.ToShortDateString();
                 locationInput.Descripttion = inputModel.MyPlace;
                 locationInput.ExtendUrlService = "";
                 locationInput.Hidden = false;
@@ -181,7 +181,7 @@ namespace WELRINIX.Controllers
             }
             catch (Exception ex)
             {
-                return Content(ex.Message.ToString());
+                return Content(ex.Message);
             }
         }
     }

@@ -153,7 +153,7 @@ namespace WELRINIX.Controllers
                 Account account = new Account();
                 account = this.accountRepository.GetAccountByUsername(User.Identity.Name);
                 
-                var lst = this.statusService.GetListCommentStatus(int.Parse(idRowStatus.ToString()), account).AsQueryable();
+                var lst = this.statusService.GetListCommentStatus(idRowStatus, account).AsQueryable();
 
                 int pageIndex = Convert.ToInt32(page) - 1;
                 int pageSize = rows;
@@ -203,18 +203,18 @@ namespace WELRINIX.Controllers
                     Profile profileinfo = profileRepository.GetProfileByAccountID(account.AccountID);
                     inputmodel.LocationID = profileinfo.LocationID.Value;
                     inputmodel.ServiceLocationTypeID = profileinfo.ServiceLocationTypeID.Value;
-                    inputmodel.CoordX = (double)profileinfo.CoordX.Value;
-                    inputmodel.CoordY = (double)profileinfo.CoordY.Value;
-                    inputmodel.CoordZ = (double)profileinfo.CoordZ.Value;
+                    inputmodel.CoordX = profileinfo.CoordX.Value;
+                    inputmodel.CoordY = profileinfo.CoordY.Value;
+                    inputmodel.CoordZ = profileinfo.CoordZ.Value;
                     inputmodel.Placed = profileinfo.MyPlace;
                 }
                 else
                 {
                     LocationInputModel optionalLocation = new LocationInputModel();
                     optionalLocation.AccountID = account.AccountID;
-                    optionalLocation.CoordX = (double)inputmodel.CoordX;
-                    optionalLocation.CoordY = (double)inputmodel.CoordY;
-                    optionalLocation.CoordZ = (double)inputmodel.CoordZ;
+                    optionalLocation.CoordX = inputmodel.CoordX;
+                    optionalLocation.CoordY = inputmodel.CoordY;
+                    optionalLocation.CoordZ = inputmodel.CoordZ;
                     optionalLocation.CreateDate =DateTime.Now.ToShortDateString();
                     optionalLocation.Descripttion = inputmodel.Placed;
                     optionalLocation.ExtendUrlService = "";
