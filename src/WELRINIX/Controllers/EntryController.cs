@@ -291,7 +291,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page,
                     records = totalRecords,
-                    rows = (from cm in listModel.Cast<AlbumFileInputModel>()
+                    rows = (from cm in listModel
                             select new
                             {
                                 i = cm.AlbumFileID,
@@ -543,7 +543,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page,
                     records = totalRecords,
-                    rows = (from cm in listModel.Cast<AlbumFileInputModel>()
+                    rows = (from cm in listModel
                             select new
                             {
                                 i = cm.AlbumFileID,
@@ -740,7 +740,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page,
                     records = totalRecords,
-                    rows = (from cm in data.Skip(pageIndex * pageSize).Take(pageSize).Cast<CommentInputModel>()
+                    rows = (from cm in data.Skip(pageIndex * pageSize).Take(pageSize)
                             select new
                             {
                                 i = cm.CommentID,

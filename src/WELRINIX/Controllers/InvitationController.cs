@@ -64,7 +64,7 @@ namespace WELRINIX.Controllers
                 int pageSize = rows;
                 int totalRecords = filteredFriendList.Count();
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
-                var friendgrid = filteredFriendList.Skip(pageIndex * pageSize).Take(pageSize).Cast<OpenContactsNet.MailContact>();
+                var friendgrid = filteredFriendList.Skip(pageIndex * pageSize).Take(pageSize);
                 var jsondata = new
                {
                    total = totalPages,
@@ -167,7 +167,7 @@ namespace WELRINIX.Controllers
                 total = totalPages,
                 page = page,
                 records = totalRecords,
-                rows = (from fi in friendgrid.Cast<FriendInvitationObjectInputModel>()
+                rows = (from fi in friendgrid
                         select new
                         {
                             i = fi.GUID,
@@ -202,7 +202,7 @@ namespace WELRINIX.Controllers
                 total = totalPages,
                 page = page,
                 records = totalRecords,
-                rows = (from acc in friendgrid.Cast<FriendInputModel>()
+                rows = (from acc in friendgrid
                         select new
                         {
                             i = acc.AccountID,

@@ -66,7 +66,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page = page,
                     records = totalRecords,
-                    rows = (from mm in dataList.Cast<MessageItem>()
+                    rows = (from mm in dataList
                             select new
                             {
                                 i = mm.MessageID,
@@ -110,7 +110,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page = page,
                     records = totalRecords,
-                    rows = (from mm in dataList.Cast<MessageItem>()
+                    rows = (from mm in dataList
                             select new
                             {
                                 i = mm.MessageID,

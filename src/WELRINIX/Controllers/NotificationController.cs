@@ -51,7 +51,7 @@ namespace WELRINIX.Controllers
                     total = totalPages,
                     page = page,
                     records = totalRecords,
-                    rows = (from notify in dataList.Cast<SNFramework.Net.SNFramework.DomainServices.InputModels.NotificationInputModel>()
+                    rows = (from notify in dataList
                             select new
                             {
                                 i = notify.NotificationID,

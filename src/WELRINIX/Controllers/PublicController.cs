@@ -193,7 +193,7 @@ namespace WELRINIX.Controllers
             int pageSize = rows;
             int totalRecords = lst.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-            var a1 = lst.Skip(pageIndex * pageSize).Take(pageSize).Cast<FriendInputModel>();
+            var a1 = lst.Skip(pageIndex * pageSize).Take(pageSize);
             var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AccountID, cell = new string[] { acc.AccountID.ToString(), acc.urlShowOnGrid, acc.FullName, acc.Email, acc.BirthDate } }).ToArray() };
             return Json(jsonData);
         }
@@ -264,7 +264,7 @@ namespace WELRINIX.Controllers
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize).Cast<AlbumFileInputModel>();
+                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
                 var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
                 return Json(jsonData);
             }
@@ -292,7 +292,7 @@ namespace WELRINIX.Controllers
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize).Cast<AlbumFileInputModel>();
+                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
                 var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
                 return Json(jsonData);
 
@@ -311,7 +311,7 @@ namespace WELRINIX.Controllers
             int pageSize = rows;
             int totalRecords = lstStatus.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-            var a1 = lstStatus.OrderByDescending(x => x.StatusID).Skip(pageIndex * pageSize).Take(pageSize).Cast<StatusInputModel>();
+            var a1 = lstStatus.OrderByDescending(x => x.StatusID).Skip(pageIndex * pageSize).Take(pageSize);
             var jsonData = new
             {
                 total = totalPages,

@@ -53,7 +53,7 @@ namespace WELRINIX.Controllers
                     total = total,
                     page = page,
                     records = totalRecords,
-                    rows = items.Cast<SearchItemInputModel>().Select(ab => new
+                    rows = items.Select(ab => new
                     {
                         i = ab.CoordX,
                         cell = new string[] {
