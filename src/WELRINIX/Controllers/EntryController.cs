@@ -270,7 +270,7 @@ namespace WELRINIX.Controllers
                 new_account = accountRepository.GetAccountByUsername(User.Identity.Name);
                 var data = noteService.GetMyNoteList(new_account.AccountID).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = data.Count(x => string.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -524,7 +524,7 @@ namespace WELRINIX.Controllers
 
                 var data = mediaService.getListAlbumByUserID(new_account.AccountID, albumType).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = data.Count(x => string.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -730,7 +730,7 @@ namespace WELRINIX.Controllers
             {
                 var data = thaoTacTrenEntryService.getListComment(idEntry).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = data.Count();
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);

@@ -69,7 +69,7 @@ namespace WELRINIX.Controllers
         {
             var query = (this.friendService.GetFriendsAccountsByUsername(User.Identity.Name)).AsQueryable();
 
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.FullName.ToUpper().Contains(searchString.ToUpper()));
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -134,7 +134,7 @@ namespace WELRINIX.Controllers
                 account = this.accountRepository.GetAccountByUsername(HttpContext.User.Identity.Name);
                 query = (this.entryFriendService.GetListEntryOfFriendOnMyPage(account.AccountID, MediaParameterTypes.Note)).AsQueryable();
 
-                pageIndex = Convert.ToInt32(page) - 1;
+                pageIndex = page - 1;
                 pageSize = rows;
                 totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -200,7 +200,7 @@ namespace WELRINIX.Controllers
 
                 query = (this.entryFriendService.GetListEntryOfFriendOnMyPage(account.AccountID, mediaType)).AsQueryable();
 
-                pageIndex = Convert.ToInt32(page) - 1;
+                pageIndex = page - 1;
                 pageSize = rows;
                 totalRecords = query.Count(x => String.IsNullOrEmpty(searchString) || x.Title.ToUpper().Contains(searchString.ToUpper()));
                 totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -269,7 +269,7 @@ namespace WELRINIX.Controllers
 
                 query = (this.entryFriendService.GetListEntryOfFriendOnMyPageOnMap(account.AccountID, mediaType, CoordX, CoordY, CoordZ)).AsQueryable();
 
-                pageIndex = Convert.ToInt32(page) - 1;
+                pageIndex = page - 1;
                 pageSize = rows;
                 totalRecords = query.Count();
                 totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -305,7 +305,7 @@ namespace WELRINIX.Controllers
 
             IQueryable<MemberInputModel> query = (this.friendService.GetListMemberAtPosition(CoordX, CoordY, CoordZ, account)).AsQueryable();
 
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = query.Count();
             int totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);

@@ -60,7 +60,7 @@ namespace WELRINIX.Controllers
                 }
                 var filteredFriendList = list.AsQueryable();
                 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = filteredFriendList.Count();
                 int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -157,7 +157,7 @@ namespace WELRINIX.Controllers
            List<FriendInvitationObjectInputModel> list_fri = new List<FriendInvitationObjectInputModel>();
             //lay tat ca list ng moi ket ban
             list_fri=friendInvitationService.getListFriendInvitationRequest(domain_Account);
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = list_fri.Count();
             int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -192,7 +192,7 @@ namespace WELRINIX.Controllers
             //lay danh sach ban cua ban be
 
             var filteredFriendList = friendServices.GetListFriendOfMyFriend(User.Identity.Name).AsQueryable();
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = filteredFriendList.Count();
             int totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);

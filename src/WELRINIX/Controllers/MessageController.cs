@@ -51,7 +51,7 @@ namespace WELRINIX.Controllers
                 _account = accountRepository.GetAccountByUsername(User.Identity.Name);
                 IQueryable<MessageItem> listobjSentMess;
                 listobjSentMess = messageService.getAllSentMessage(_account.AccountID).AsQueryable();
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = listobjSentMess.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -95,7 +95,7 @@ namespace WELRINIX.Controllers
                 _account = accountRepository.GetAccountByUsername(User.Identity.Name);
                 IQueryable<MessageItem> listobjRecieveMess;
                 listobjRecieveMess = messageService.getAllRecieveMessage(_account.AccountID).AsQueryable();
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = listobjRecieveMess.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);

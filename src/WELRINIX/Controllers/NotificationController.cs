@@ -34,7 +34,7 @@ namespace WELRINIX.Controllers
 
                 listobjNotification = alertService.getListNotification_objModel(_account.AccountID, strAlertType).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = listobjNotification.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);

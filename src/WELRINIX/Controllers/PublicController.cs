@@ -189,7 +189,7 @@ namespace WELRINIX.Controllers
             Account account = new Account();
             account = accountRepository.GetAccountByID(idMember);
             var lst = (friendService.GetFriendsAccountsByUsername(account.Email)).Where(x => x.AccountID != accountRepository.GetAccountByUsername(User.Identity.Name).AccountID).AsQueryable();
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = lst.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -260,7 +260,7 @@ namespace WELRINIX.Controllers
                 Account account = new Account();
                 account = accountRepository.GetAccountByUsername(User.Identity.Name);
                 var lst = (entryFriendService.GetListEntryOnMemberPage(idMember.Value, account.AccountID, MediaParameterTypes.Note)).AsQueryable();
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -288,7 +288,7 @@ namespace WELRINIX.Controllers
                 if (MediaType.ToUpper() == "AUDIO")
                     mediaType = MediaParameterTypes.Audio;
                 var lst = (entryFriendService.GetListEntryOnMemberPage(idMember.Value, account.AccountID, mediaType)).AsQueryable();
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
@@ -307,7 +307,7 @@ namespace WELRINIX.Controllers
         public ActionResult PublicStatusNotification(string sidx, string sord, int page, int rows, string search, int? idMember)
         {
             List<StatusInputModel> lstStatus = statusService.GetListItemShowOnStatusPanel(idMember.Value, accountRepository.GetAccountByUsername(User.Identity.Name));
-            int pageIndex = Convert.ToInt32(page) - 1;
+            int pageIndex = page - 1;
             int pageSize = rows;
             int totalRecords = lstStatus.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);

@@ -43,7 +43,7 @@ namespace WELRINIX.Controllers
                     }
                 }
                 Result.AddRange(tmp);
-                int limit = Convert.ToInt32(page) - 1;
+                int limit = page - 1;
                 int pageIndex = rows;
                 var totalRecords = Result.Count();
                 var total = (int)Math.Ceiling((float)totalRecords / (float)pageIndex);

@@ -53,7 +53,7 @@ namespace WELRINIX.Controllers
                 account = this.accountRepository.GetAccountByUsername(User.Identity.Name);
                 var lst = this.statusService.GetListItemShowOnStatusPanel(account.AccountID,account).AsQueryable(); 
             
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -104,7 +104,7 @@ namespace WELRINIX.Controllers
                 account = this.accountRepository.GetAccountByUsername(User.Identity.Name);
                 var lst = this.statusService.GetListStatusAtPosition(account.AccountID, account,CoordX, CoordY, CoordZ).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
@@ -155,7 +155,7 @@ namespace WELRINIX.Controllers
                 
                 var lst = this.statusService.GetListCommentStatus(idRowStatus, account).AsQueryable();
 
-                int pageIndex = Convert.ToInt32(page) - 1;
+                int pageIndex = page - 1;
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
