@@ -95,8 +95,7 @@ namespace WELRINIX.Controllers
         {
             IAvatarFileNameRepository _avatarFileNameRepository = new AvatarFileNameRepository();
             _avatarFileNameRepository.CreateItem();
-            int idx = _avatarFileNameRepository.GetMaxIndex();
-            int index = idx;
+            int index = _avatarFileNameRepository.GetMaxIndex();
             string resultFileName = Properties.Settings.Default.TempalteFilenameAvatar + index;
             string folder = Properties.Settings.Default.FolderUploadAvatar;
             string ext = ".jpg";
@@ -108,8 +107,7 @@ namespace WELRINIX.Controllers
             }
             try
             {
-                string x = (Properties.Settings.Default.FolderUploadAvatar + "/" + resultFileName + ext);
-                return Content(x);
+                return Content(Properties.Settings.Default.FolderUploadAvatar + "/" + resultFileName + ext);
             }
             catch
             {
