@@ -43,11 +43,11 @@ namespace WELRINIX.Controllers
                     }
                 }
                 Result.AddRange(tmp);
-                int limit = page - 1;
-                int pageIndex = rows;
+                int pageIndex = page - 1;
+                int pageSize = rows;
                 var totalRecords = Result.Count();
-                var total = (int)Math.Ceiling((float)totalRecords / (float)pageIndex);
-                var items = Result.AsQueryable().Skip(limit * pageIndex).Take(pageIndex);
+                var total = (int)Math.Ceiling((float)totalRecords / (float)pageSize);
+                var items = Result.AsQueryable().Skip(pageIndex * pageSize).Take(pageSize);
                 var jsonData = new
                 {
                     total = total,
