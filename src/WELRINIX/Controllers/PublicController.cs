@@ -193,8 +193,8 @@ namespace WELRINIX.Controllers
             int pageSize = rows;
             int totalRecords = lst.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-            var a1 = lst.Skip(pageIndex * pageSize).Take(pageSize);
-            var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AccountID, cell = new string[] { acc.AccountID.ToString(), acc.urlShowOnGrid, acc.FullName, acc.Email, acc.BirthDate } }).ToArray() };
+            var itemList = lst.Skip(pageIndex * pageSize).Take(pageSize);
+            var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = itemList.Select(acc => new { i = acc.AccountID, cell = new string[] { acc.AccountID.ToString(), acc.urlShowOnGrid, acc.FullName, acc.Email, acc.BirthDate } }).ToArray() };
             return Json(jsonData);
         }
         public ActionResult PublicNavigatorLeft(int idMember)
@@ -264,8 +264,8 @@ namespace WELRINIX.Controllers
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
-                var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
+                var itemList = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
+                var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = itemList.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
                 return Json(jsonData);
             }
             catch
@@ -292,8 +292,8 @@ namespace WELRINIX.Controllers
                 int pageSize = rows;
                 int totalRecords = lst.Count();
                 var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-                var a1 = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
-                var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = a1.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
+                var itemList = lst.OrderByDescending(x => x.AlbumFileID).Skip(pageIndex * pageSize).Take(pageSize);
+                var jsonData = new { total = totalPages, page = page, records = totalRecords, rows = itemList.Select(acc => new { i = acc.AlbumFileID, cell = new string[] { acc.AlbumFileID.ToString(), acc.urlShowOnGrid, acc.Title, acc.CreateDate } }).ToArray() };
                 return Json(jsonData);
 
             }
@@ -311,13 +311,13 @@ namespace WELRINIX.Controllers
             int pageSize = rows;
             int totalRecords = lstStatus.Count();
             var totalPages = (int)Math.Ceiling((float)totalRecords / (float)rows);
-            var a1 = lstStatus.OrderByDescending(x => x.StatusID).Skip(pageIndex * pageSize).Take(pageSize);
+            var itemList = lstStatus.OrderByDescending(x => x.StatusID).Skip(pageIndex * pageSize).Take(pageSize);
             var jsonData = new
             {
                 total = totalPages,
                 page = page,
                 records = totalRecords,
-                rows = a1.Select
+                rows = itemList.Select
                 (ab => new { i = ab.StatusID, cell = new string[] { ab.StatusID.ToString(), ab.AccountID.ToString(), ab.urlAvatar, ab.SummaryContentStatus, ab.Placed, ab.listMemberLike, ab.CreateDate, ab.IsOwner.ToString(), ab.IsAlreadyLike.ToString(),ab.AttachVideoUrl,ab.AttachContentUrl } }).ToArray()
             };
             return Json(jsonData);
