@@ -29,7 +29,7 @@ namespace WELRINIX
 
     public class MvcApplication : System.Web.HttpApplication
     {
-        public static System.Timers.Timer luncene_time;
+        public static System.Timers.Timer lucene_timer;
 
         public static void RegisterRoutes(RouteCollection routes)
         {
@@ -69,11 +69,11 @@ namespace WELRINIX
                 if (WELRINIX.Properties.Settings.Default.EnableLucene)
                 {
                     ServerMapPath = Server.MapPath("/DFSSearchEngineIndexer");
-                   luncene_time = new System.Timers.Timer();
-                    luncene_time.Interval = 1000 * 60 * 60 * 24;
-                    luncene_time.Enabled = true;
-                    luncene_time.Elapsed += new ElapsedEventHandler(luncene_time_Elapsed);
-                    luncene_time.Start();
+                   lucene_timer = new System.Timers.Timer();
+                    lucene_timer.Interval = 1000 * 60 * 60 * 24;
+                    lucene_timer.Enabled = true;
+                    lucene_timer.Elapsed += new ElapsedEventHandler(lucene_timer_Elapsed);
+                    lucene_timer.Start();
                     build_lucene_index(Application);
                 }
 
@@ -85,7 +85,7 @@ namespace WELRINIX
             }
         }
 
-        void luncene_time_Elapsed(object sender, ElapsedEventArgs e)
+        void lucene_timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             build_lucene_index(Application);
         }
