@@ -69,7 +69,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
             Account account = new Account { Username = inputModel.Email, Email = inputModel.Email, Password = inputModel.Password,
                 FirstName = inputModel.FirstName, LastName = inputModel.LastName, BirthDate = inputModel.BirthDate, EmailVerified = false };
             accountRepository.SaveAccount(account);
-            privacyFlagRepository.CreatePrivacyFlags(profileRepository.CreateProfile(account.AccountID), 1);
+            privacyFlagRepository.CreatePrivacyFlags(profileRepository.CreateProfile(account.AccountID), PrivacyService.PUBLIC);
             emailService.SendIndividualEmailsPerRecipient(new string[] { account.Email }, "Welcome to " + Configuration.SITENAME,
                 "Verify your e-mail address: " + Configuration.DOMAIN_NAME + "/Account/VerificationEmail/" + Cryptography.Encrypt(account.Username, Configuration.KEYENCRYPT));
         }

@@ -30,7 +30,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
 
     public class PrivacyService : IPrivacyService
     {
-        private const int PUBLIC = 1, FRIENDS = 2;
+        internal const int PUBLIC = 1, FRIENDS = 2;
         private readonly IFriendService friendService;
         private readonly IPrivacyFlagRepository privacyFlagRepository;
 
