@@ -99,7 +99,6 @@ namespace WELRINIX
         private static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         public static Searcher searcher = null;
         public static QueryParser parser = new QueryParser("text", analyzer);
-        public static Query query = null;
         protected void Application_AuthenticateRequest(object sender, EventArgs e)
         {
             HttpCookie authCookie = Request.Cookies[FormsAuthentication.FormsCookieName];
